@@ -415,23 +415,23 @@ namespace Zenbenia.POS.Stock
 
 		private void GetShop(int shopType)
 		{
-			Shop frm = new Shop(GetOnlineShopID(shopType));
+			FrmShopQuery frm = new FrmShopQuery(GetOnlineShopID(shopType));
 			if (frm.ShowDialog() == DialogResult.OK)
 			{
 				if (shopType == 2)
 				{
-					txtExSendStore.Text = frm.ShopName;
-					txtExSendStore.Tag = frm.ShopID;
+					txtExSendStore.Text = frm.Shopname;
+					txtExSendStore.Tag = frm.Shopid;
 				}
 				else if (shopType == 1)
 				{
-					txtExReciveStore.Text = frm.ShopName;
-					txtExReciveStore.Tag = frm.ShopID;
+					txtExReciveStore.Text = frm.Shopname;
+					txtExReciveStore.Tag = frm.Shopid;
 				}
                 else
 				{
-					txtExProvide.Text = frm.ShopName;
-					txtExProvide.Tag = frm.ShopID;
+					txtExProvide.Text = frm.Shopname;
+					txtExProvide.Tag = frm.Shopid;
 				}
 			}
 			// Disposed only after ShopName and ShopID have been copied out.
