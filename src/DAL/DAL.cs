@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SqlServerCe;
 
 namespace Zenbenia.DAL
@@ -10,6 +11,11 @@ namespace Zenbenia.DAL
         SqlCeResultSet ExecuteResultSet(string sql);
         int ExecuteNonQuery(string sql, bool arg2);
         void CloseConnection();
+        /// <summary>Rows of sql, with @p0, @p1... bound to args.</summary>
+        DataTable ExecuteDataTable(string sql, params object[] args);
+        /// <summary>Runs sql with @p0, @p1... bound to args; answers the rows changed.</summary>
+        int Execute(string sql, params object[] args);
+        object ExecuteScalar(string sql, params object[] args);
     }
 
     public static class DalFactory
