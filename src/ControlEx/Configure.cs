@@ -1,7 +1,12 @@
 using System;
+using System.IO;
+using System.Xml.Serialization;
 
 namespace Zenbenia.ControlEx.Configure
 {
+    /// <summary>
+    /// The program's settings, kept in Config.xml beside the program.
+    /// </summary>
     public class ConfigureParam
     {
         public string RecentlyLoginedUserID { get; set; }
@@ -15,9 +20,62 @@ namespace Zenbenia.ControlEx.Configure
 
     public class Configure
     {
-        public static Configure Instance { get { throw new NotImplementedException(); } }
-        public static void Initialize(ConfigureParam param) { throw new NotImplementedException(); }
-        public T GetParams<T>() { throw new NotImplementedException(); }
-        public bool SaveConfig() { throw new NotImplementedException(); }
+        private static Configure _instance;
+        private ConfigureParam param;
+
+        private Configure(ConfigureParam param)
+        {
+            this.param = param;
+        }
+
+        /// <summary>The settings file beside the program.</summary>
+        public static string FileName
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(Configure).Assembly.Location), "Config.xml"); }
+        }
+
+        public static Configure Instance
+        {
+            get
+            {
+                if (_instance == null)
+                    Initialize(new ConfigureParam());
+                return _instance;
+            }
+        }
+
+        /// <summary>Loads the settings file; param holds the defaults when there is none.</summary>
+        public static void Initialize(ConfigureParam param)
+        {
+            if (File.Exists(FileName))
+            {
+                using (FileStream stream = File.OpenRead(FileName))
+                    param = (ConfigureParam)new XmlSerializer(typeof(ConfigureParam)).Deserialize(stream);
+            }
+            _instance = new Configure(param);
+        }
+
+        public T GetParams<T>()
+        {
+            return (T)(object)param;
+        }
+
+        public bool SaveConfig()
+        {
+            try
+            {
+                using (FileStream stream = File.Create(FileName))
+                    new XmlSerializer(typeof(ConfigureParam)).Serialize(stream, param);
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
     }
 }
