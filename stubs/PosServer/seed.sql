@@ -67,3 +67,8 @@ CREATE TABLE table_versions (table_name TEXT PRIMARY KEY, version INTEGER);
 INSERT INTO table_versions VALUES ('sys_user', 1);
 INSERT INTO table_versions VALUES ('TDefAttribDef', 1);
 INSERT INTO table_versions VALUES ('tc_sku', 1);
+
+-- Update
+-- Each terminal's settings by its device name; '*' answers any terminal not listed
+CREATE TABLE terminals (terminal_id TEXT PRIMARY KEY, shop_id TEXT, is_login_check_update INTEGER);
+INSERT INTO terminals VALUES ('*', 'S01', 1);
