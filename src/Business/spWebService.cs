@@ -71,6 +71,28 @@ namespace Zenbenia.Business
             return ds.GetXml();
         }
 
-        public string GetDataDtByMasterIdBoxId(string masterId, string boxId) { throw new NotImplementedException(); }
+        /// <summary>The rows of a table in an answer; a table with no rows is missing from the XML.</summary>
+        public static DataRow[] Rows(DataSet ds, string table)
+        {
+            if (!ds.Tables.Contains(table))
+                return new DataRow[0];
+            DataRow[] rows = new DataRow[ds.Tables[table].Rows.Count];
+            ds.Tables[table].Rows.CopyTo(rows, 0);
+            return rows;
+        }
+
+        /// <summary>A field of an answer's row as text; "" when empty (a field empty in every row has no column).</summary>
+        public static string Field(DataRow row, string column)
+        {
+            if (!row.Table.Columns.Contains(column) || row.IsNull(column))
+                return "";
+            return row[column].ToString();
+        }
+
+        /// <summary>A shelf's stocktaking lines: a TBusPandData root, one child a line (MasterId, BoxNo, Sku, StyleName, Qty).</summary>
+        public string GetDataDtByMasterIdBoxId(string masterId, string boxId)
+        {
+            return Call("GetDataDtByMasterIdBoxId", "masterId", masterId, "boxId", boxId);
+        }
     }
 }

@@ -67,3 +67,43 @@ CREATE TABLE table_versions (table_name TEXT PRIMARY KEY, version INTEGER);
 INSERT INTO table_versions VALUES ('sys_user', 1);
 INSERT INTO table_versions VALUES ('TDefAttribDef', 1);
 INSERT INTO table_versions VALUES ('tc_sku', 1);
+INSERT INTO table_versions VALUES ('tc_sysparm', 1);
+-- Any change to a base-data table raises its version
+CREATE TRIGGER users_i AFTER INSERT ON users BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'sys_user'; END;
+CREATE TRIGGER users_u AFTER UPDATE ON users BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'sys_user'; END;
+CREATE TRIGGER users_d AFTER DELETE ON users BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'sys_user'; END;
+CREATE TRIGGER attribs_i AFTER INSERT ON attribs BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'TDefAttribDef'; END;
+CREATE TRIGGER attribs_u AFTER UPDATE ON attribs BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'TDefAttribDef'; END;
+CREATE TRIGGER attribs_d AFTER DELETE ON attribs BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'TDefAttribDef'; END;
+CREATE TRIGGER skus_i AFTER INSERT ON skus BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sku'; END;
+CREATE TRIGGER skus_u AFTER UPDATE ON skus BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sku'; END;
+CREATE TRIGGER skus_d AFTER DELETE ON skus BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sku'; END;
+CREATE TRIGGER sysparm_i AFTER INSERT ON sysparm BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sysparm'; END;
+CREATE TRIGGER sysparm_u AFTER UPDATE ON sysparm BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sysparm'; END;
+CREATE TRIGGER sysparm_d AFTER DELETE ON sysparm BEGIN UPDATE table_versions SET version = version + 1 WHERE table_name = 'tc_sysparm'; END;
+
+-- Stocktaking: order types, orders (dates relative to the day the database is created, so that
+-- some fall in the last week and some before), the styles a limited order is held to, and the
+-- shelves and lines counted so far
+CREATE TABLE pand_types (pand_type TEXT PRIMARY KEY, type_name TEXT);
+INSERT INTO pand_types VALUES ('1', '普通盘点');
+INSERT INTO pand_types VALUES ('2', '款式盘点');
+CREATE TABLE pand_orders (ref_no TEXT PRIMARY KEY, store_id TEXT, pand_type TEXT, bill_date TEXT, biller TEXT);
+INSERT INTO pand_orders VALUES ('PD0001', 'S01', '1', date('now', 'localtime', '-2 days'), '001');
+INSERT INTO pand_orders VALUES ('PD0002', 'S01', '2', date('now', 'localtime', '-5 days'), 'admin');
+INSERT INTO pand_orders VALUES ('PD0003', 'S01', '1', date('now', 'localtime', '-30 days'), '001');
+INSERT INTO pand_orders VALUES ('PD0004', 'S02', '1', date('now', 'localtime', '-1 days'), '002');
+INSERT INTO pand_orders VALUES ('PD0005', 'S02', '2', date('now', 'localtime', '-45 days'), '002');
+CREATE TABLE pand_styles (ref_no TEXT, style_no TEXT);
+INSERT INTO pand_styles VALUES ('PD0002', 'A1001');
+INSERT INTO pand_styles VALUES ('PD0005', 'B2002');
+INSERT INTO pand_styles VALUES ('PD0005', 'C3003');
+CREATE TABLE pand_shelves (ref_no TEXT, shelf TEXT, store_id TEXT, PRIMARY KEY (ref_no, shelf));
+INSERT INTO pand_shelves VALUES ('PD0001', 'A01', 'S01');
+INSERT INTO pand_shelves VALUES ('PD0001', 'A02', 'S01');
+CREATE TABLE pand_lines (ref_no TEXT, shelf TEXT, sku TEXT, pname TEXT, qty INTEGER);
+INSERT INTO pand_lines VALUES ('PD0001', 'A01', 'A1001-01-M', '男式衬衫', 3);
+INSERT INTO pand_lines VALUES ('PD0001', 'A01', 'B2002-03-L', '女式连衣裙', 2);
+INSERT INTO pand_lines VALUES ('PD0001', 'A02', 'C3003-01-L', '休闲裤', 5);
+
+-- Other sections follow
