@@ -171,3 +171,41 @@ namespace Zenbenia.POS.Tests
         }
     }
 }
+
+namespace Zenbenia.POS.Tests
+{
+    /// <summary>Base data downloaded into the local database (needs the local database layer).</summary>
+    public class DownloadTests
+    {
+        [Fact]
+        public void DownloadReplacesBaseDataAndKeepsVersions()
+        {
+            using (TestServer s = new TestServer())
+            {
+                Zenbenia.ControlEx.Configure.Configure.Instance.GetParams<ConfigureParam>().WebURL = s.Url;
+                Zenbenia.DAL.IDALayer dal = Zenbenia.DAL.DalFactory.SqlCeDAL();
+                dal.Execute("delete from tc_tableversion");
+                dal.Execute("delete from tc_sku");
+                dal.Execute("insert into tc_sku (sku, barcode) values (@p0, @p1)", "OLD-1", "0000");
+                Assert.False(Login.IsInit());
+
+                new Download().InitializeData(false);
+                Assert.True(Login.IsInit());
+                Assert.Equal(0, Convert.ToInt32(dal.ExecuteScalar("select count(*) from tc_sku where sku = @p0", "OLD-1")));
+                Assert.Equal("6903003010002", dal.ExecuteScalar("select barcode from tc_sku where sku = @p0", "C3003-01-L"));
+                Assert.Equal("李四", dal.ExecuteScalar("select user_name from sys_user where user_id = @p0", "002"));
+                Assert.Equal("黑色", dal.ExecuteScalar("select attrib_name from TDefAttribDef where attrib_type = @p0 and attrib_id = @p1", "C", "01"));
+                Assert.Equal("STD", dal.ExecuteScalar("select parm_value from tc_sysparm where parm_id = @p0", SysParm.SysVersionID));
+                Assert.DoesNotContain(SysParm.SysMergeVersion, "STD");
+
+                Assert.True(new Download().CheckWaitingUpdate("tc_sku"));
+                // An older version on the device means the server's table is waiting
+                dal.Execute("update tc_tableversion set version = 0 where table_name = @p0", "tc_sku");
+                Assert.False(new Download().CheckWaitingUpdate("tc_sku"));
+                Assert.True(new Download().CheckWaitingUpdate("sys_user"));
+                new Download().DownloadDetail();
+                Assert.True(new Download().CheckWaitingUpdate("tc_sku"));
+            }
+        }
+    }
+}
