@@ -16,5 +16,7 @@ namespace Zenbenia.Entity
         public int Receiveqty { get; set; }
         public int StockQty { get; set; }
         public int Line { get; set; }
+        /// <summary>The box a line is packed in (boxing screen).</summary>
+        public string BoxNo { get; set; }
     }
 }

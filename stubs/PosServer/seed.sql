@@ -67,3 +67,91 @@ CREATE TABLE table_versions (table_name TEXT PRIMARY KEY, version INTEGER);
 INSERT INTO table_versions VALUES ('sys_user', 1);
 INSERT INTO table_versions VALUES ('TDefAttribDef', 1);
 INSERT INTO table_versions VALUES ('tc_sku', 1);
+
+-- Bills
+-- Bill states: transfers and purchase returns go 1 已审核 -> 2 已记账 (posted out) -> 3 已验收
+-- (accepted in); purchase receipts wait at 2 for acceptance; sales returns go 0 待记账 -> 2 已记账.
+CREATE TABLE bill_states (state INTEGER PRIMARY KEY, state_name TEXT);
+INSERT INTO bill_states VALUES (0, '待记账');
+INSERT INTO bill_states VALUES (1, '已审核');
+INSERT INTO bill_states VALUES (2, '已记账');
+INSERT INTO bill_states VALUES (3, '已验收');
+-- bill_table: TBusTransfer transfers, TBusPurchase purchase receipts (orig is the supplier),
+-- TBuspurret purchase returns (dest is the supplier), TBusSalRet sales returns.
+CREATE TABLE bills (ref_no TEXT PRIMARY KEY, bill_table TEXT, bill_type TEXT, bill_type_new TEXT, bill_date TEXT,
+  orig_id TEXT, dest_id TEXT, supplier_id TEXT, state INTEGER, charge_date TEXT, accept_date TEXT, opr TEXT, remark TEXT);
+CREATE TABLE bill_lines (ref_no TEXT, line_no INTEGER, sku TEXT, qty INTEGER, send_qty INTEGER, receive_qty INTEGER);
+-- Boxes packed for a stock-out bill
+CREATE TABLE bill_boxes (ref_no TEXT, box_no TEXT, sku TEXT, qty INTEGER);
+-- Stock per store and SKU, with its shelf location
+CREATE TABLE stock (store_id TEXT, sku TEXT, qty INTEGER, location TEXT, PRIMARY KEY (store_id, sku));
+-- The last month-close date of a store: the bill screens' date picker starts from it
+CREATE TABLE month_close (store_id TEXT PRIMARY KEY, close_date TEXT);
+
+-- Stock in (入库) for user 001: pending (已记账) and accepted (已验收)
+INSERT INTO bills VALUES ('DB1001', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-2 day'), 'W01', 'S01', NULL, 2, date('now', '-1 day'), NULL, '王经理', '春装补货');
+INSERT INTO bill_lines VALUES ('DB1001', 1, 'A1001-01-M', 5, 5, 0);
+INSERT INTO bill_lines VALUES ('DB1001', 2, 'A1001-01-L', 3, 3, 0);
+INSERT INTO bill_lines VALUES ('DB1001', 3, 'B2002-03-M', 2, 2, 0);
+INSERT INTO bills VALUES ('DB1002', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-5 day'), 'W02', 'S02', NULL, 2, date('now', '-4 day'), NULL, '王经理', '');
+INSERT INTO bill_lines VALUES ('DB1002', 1, 'C3003-01-L', 4, 4, 0);
+INSERT INTO bill_lines VALUES ('DB1002', 2, 'B2002-03-L', 2, 1, 0);
+INSERT INTO bills VALUES ('CG2001', 'TBusPurchase', '采购单', '正常采购', date('now', '-3 day'), 'P01', 'S01', 'P01', 2, date('now', '-3 day'), NULL, '赵会计', '首单');
+INSERT INTO bill_lines VALUES ('CG2001', 1, 'A1001-02-M', 10, 0, 0);
+INSERT INTO bill_lines VALUES ('CG2001', 2, 'C3003-01-L', 6, 0, 0);
+INSERT INTO bills VALUES ('DB1003', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-6 day'), 'W01', 'S01', NULL, 3, date('now', '-5 day'), date('now', '-4 day'), '王经理', '');
+INSERT INTO bill_lines VALUES ('DB1003', 1, 'A1001-01-M', 2, 2, 2);
+INSERT INTO bill_lines VALUES ('DB1003', 2, 'C3003-01-L', 3, 3, 2);
+INSERT INTO bills VALUES ('DB1009', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-30 day'), 'W01', 'S01', NULL, 2, date('now', '-29 day'), NULL, '王经理', '上月调拨');
+INSERT INTO bill_lines VALUES ('DB1009', 1, 'B2002-03-L', 1, 1, 0);
+
+-- Stock out (出库) for user 001: audited (已审核) and posted (已记账); DC3003 and DC3004 are boxed
+INSERT INTO bills VALUES ('DC3001', 'TBusTransfer', '调拨单', '退仓', date('now', '-1 day'), 'S01', 'W01', NULL, 1, NULL, NULL, '王经理', '季末退仓');
+INSERT INTO bill_lines VALUES ('DC3001', 1, 'A1001-01-M', 4, 0, 0);
+INSERT INTO bill_lines VALUES ('DC3001', 2, 'B2002-03-M', 3, 0, 0);
+INSERT INTO bill_lines VALUES ('DC3001', 3, 'C3003-01-L', 2, 0, 0);
+INSERT INTO bills VALUES ('DC3002', 'TBusTransfer', '调拨单', '店间调拨', date('now', '-2 day'), 'S02', 'S01', NULL, 1, NULL, NULL, '王经理', '');
+INSERT INTO bill_lines VALUES ('DC3002', 1, 'A1001-02-M', 2, 0, 0);
+INSERT INTO bill_lines VALUES ('DC3002', 2, 'B2002-03-L', 1, 0, 0);
+INSERT INTO bills VALUES ('DC3003', 'TBusTransfer', '调拨单', '退仓', date('now', '-2 day'), 'S01', 'W02', NULL, 1, NULL, NULL, '王经理', '已装箱');
+INSERT INTO bill_lines VALUES ('DC3003', 1, 'A1001-01-L', 3, 3, 0);
+INSERT INTO bill_lines VALUES ('DC3003', 2, 'B2002-03-L', 2, 2, 0);
+INSERT INTO bill_boxes VALUES ('DC3003', 'XA0001', 'A1001-01-L', 2);
+INSERT INTO bill_boxes VALUES ('DC3003', 'XA0001', 'B2002-03-L', 2);
+INSERT INTO bill_boxes VALUES ('DC3003', 'XA0002', 'A1001-01-L', 1);
+INSERT INTO bills VALUES ('TH4001', 'TBuspurret', '采购退货单', '质量退货', date('now', '-3 day'), 'S01', 'P02', 'P02', 1, NULL, NULL, '赵会计', '');
+INSERT INTO bill_lines VALUES ('TH4001', 1, 'C3003-01-L', 2, 0, 0);
+INSERT INTO bills VALUES ('DC3004', 'TBusTransfer', '调拨单', '退仓', date('now', '-4 day'), 'S01', 'W01', NULL, 2, date('now', '-3 day'), NULL, '王经理', '');
+INSERT INTO bill_lines VALUES ('DC3004', 1, 'A1001-01-M', 2, 2, 0);
+INSERT INTO bill_boxes VALUES ('DC3004', 'XB0001', 'A1001-01-M', 2);
+-- Between two stores user 001 doesn't own
+INSERT INTO bills VALUES ('DC3009', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-1 day'), 'W01', 'W02', NULL, 1, NULL, NULL, '王经理', '');
+INSERT INTO bill_lines VALUES ('DC3009', 1, 'A1001-01-M', 1, 0, 0);
+
+-- Sales returns (销售退货) sent by S02 to S01: pending (待记账) and posted (已记账)
+INSERT INTO bills VALUES ('XT5001', 'TBusSalRet', '销售退货单', '顾客退货', date('now', '-1 day'), 'S02', 'S01', 'P01', 0, NULL, NULL, '李店长', '尺码不合');
+INSERT INTO bill_lines VALUES ('XT5001', 1, 'A1001-01-M', 1, 0, 0);
+INSERT INTO bill_lines VALUES ('XT5001', 2, 'B2002-03-M', 2, 0, 0);
+INSERT INTO bills VALUES ('XT5002', 'TBusSalRet', '销售退货单', '质量退货', date('now', '-2 day'), 'S02', 'S01', 'P02', 0, NULL, NULL, '李店长', '');
+INSERT INTO bill_lines VALUES ('XT5002', 1, 'C3003-01-L', 1, 0, 0);
+INSERT INTO bills VALUES ('XT5003', 'TBusSalRet', '销售退货单', '顾客退货', date('now', '-5 day'), 'S02', 'S01', 'P01', 2, date('now', '-4 day'), NULL, '李店长', '');
+INSERT INTO bill_lines VALUES ('XT5003', 1, 'A1001-02-M', 1, 1, 0);
+
+INSERT INTO stock VALUES ('S01', 'A1001-01-M', 12, 'A-01-01');
+INSERT INTO stock VALUES ('S01', 'A1001-01-L', 8, 'A-01-02');
+INSERT INTO stock VALUES ('S01', 'A1001-02-M', 5, 'A-02-01');
+INSERT INTO stock VALUES ('S01', 'B2002-03-M', 6, 'B-01-01');
+INSERT INTO stock VALUES ('S01', 'B2002-03-L', 4, 'B-01-02');
+INSERT INTO stock VALUES ('S01', 'C3003-01-L', 9, 'C-01-01');
+INSERT INTO stock VALUES ('S02', 'A1001-02-M', 7, 'A-02-01');
+INSERT INTO stock VALUES ('S02', 'B2002-03-L', 3, 'B-01-02');
+INSERT INTO stock VALUES ('S02', 'C3003-01-L', 2, 'C-01-01');
+INSERT INTO stock VALUES ('W01', 'A1001-01-M', 100, 'W1-01');
+INSERT INTO stock VALUES ('W01', 'A1001-01-L', 80, 'W1-02');
+INSERT INTO stock VALUES ('W01', 'B2002-03-M', 50, 'W1-05');
+INSERT INTO stock VALUES ('W02', 'C3003-01-L', 40, 'W2-01');
+INSERT INTO stock VALUES ('W02', 'B2002-03-L', 30, 'W2-03');
+
+INSERT INTO month_close VALUES ('S01', date('now', 'start of month', '-1 day'));
+INSERT INTO month_close VALUES ('S02', date('now', 'start of month', '-1 day'));
+INSERT INTO month_close VALUES ('W01', date('now', 'start of month', '-1 month', '-1 day'));
