@@ -270,7 +270,7 @@ namespace Zenbenia.POS
                     // A marker file in the update folder next to the executable means an update is
                     // waiting; the updater takes over and this form closes without loading
                     // settings.
-                    string successFile = string.Format("{0}\\update\\update.success", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()));
+                    string successFile = string.Format("{0}\\update\\update.success", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
 
                     if (System.IO.File.Exists(successFile))
                     {

@@ -660,8 +660,8 @@ namespace Zenbenia.POS.Configure
                     if (dal.TestConnection() == false)
                     {
                         //备份数据库
-                        string forDBFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\pos.sdf";
-                        string backDBFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\bak";
+                        string forDBFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\pos.sdf";
+                        string backDBFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\bak";
                         if (!Directory.Exists(backDBFilePath))
                         {
                             Directory.CreateDirectory(backDBFilePath);
