@@ -105,7 +105,7 @@ namespace Zenbenia.POS.Tests
             SqlCeResultSet rs = own.ExecuteResultSet("select ref_no,shelf,sku, pname,qty from tc_PandDt where ref_no ='PD1' and shelf = 'A01'");
             BindingSource bs = new BindingSource();
             bs.DataSource = rs.ResultSetView;
-            Assert.Equal(1, bs.Count);
+            Assert.Single(bs);
 
             SqlCeUpdatableRecord rec = rs.CreateRecord();
             rec.SetValues(new object[] { "PD1", "A01", "690002", "衬衫", 1 });
