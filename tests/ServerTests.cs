@@ -107,11 +107,11 @@ namespace Zenbenia.POS.Tests
                 PandBLL bll = new PandBLL();
                 Assert.Empty(bll.Online_GetBoxByMasterId("PD0004"));
                 List<tc_PandDt> lines = new List<tc_PandDt>();
-                lines.Add(Line("PD0004", "B01", "A1001-01-M", "4"));
+                lines.Add(Line("PD0004", "B01", "6901001010001", "4"));
                 lines.Add(Line("PD0004", "B01", "A1001-01-L", "1"));
                 Assert.True(bll.Online_InsertPand(lines, "S02"));
                 lines = new List<tc_PandDt>();
-                lines.Add(Line("PD0004", "B02", "C3003-01-L", "2"));
+                lines.Add(Line("PD0004", "B02", "6903003010002", "2"));
                 Assert.True(bll.Online_InsertPand(lines, "S02"));
                 // Sent again, a shelf's lines replace the old ones
                 lines = new List<tc_PandDt>();
@@ -122,7 +122,7 @@ namespace Zenbenia.POS.Tests
                 Assert.Equal(new string[] { "B01", "B02" }, shelves.ConvertAll(p => p.Shelf).ToArray());
                 Assert.Equal("服务器", shelves[0].Remark);
                 List<tc_PandDt> dt = bll.Online_GetPandOrderDt("PD0004");
-                Assert.Equal(new string[] { "B01 B2002-03-M 7", "B02 C3003-01-L 2" }, dt.ConvertAll(d => d.Shelf + " " + d.Sku + " " + d.Qty).ToArray());
+                Assert.Equal(new string[] { "B01 B2002-03-M 7", "B02 6903003010002 2" }, dt.ConvertAll(d => d.Shelf + " " + d.Sku + " " + d.Qty).ToArray());
                 Assert.Equal("品名B2002-03-M", dt[0].Pname);
 
                 Assert.True(bll.Online_DeletePandBox("PD0004", "B01"));
@@ -140,7 +140,7 @@ namespace Zenbenia.POS.Tests
                 UseServer(s.Url);
                 PandBLL bll = new PandBLL();
                 List<tc_PandDt> lines = new List<tc_PandDt>();
-                lines.Add(Line("PD0004", "B01", "A1001-01-M", "4"));
+                lines.Add(Line("PD0004", "B01", "6901001010001", "4"));
                 Assert.ThrowsAny<Exception>(() => bll.Online_InsertPand(lines, "S01"));
                 lines[0].Refno = "PD9999";
                 Assert.ThrowsAny<Exception>(() => bll.Online_InsertPand(lines, "S02"));
@@ -161,7 +161,7 @@ namespace Zenbenia.POS.Tests
                 Assert.Equal(2, lines.Count);
                 Assert.Equal("PD0001", lines[0].SelectSingleNode("MasterId").InnerText);
                 Assert.Equal("A01", lines[0].SelectSingleNode("BoxNo").InnerText);
-                Assert.Equal("A1001-01-M", lines[0].SelectSingleNode("Sku").InnerText);
+                Assert.Equal("6901001010001", lines[0].SelectSingleNode("Sku").InnerText);
                 Assert.Equal("男式衬衫", lines[0].SelectSingleNode("StyleName").InnerText);
                 Assert.Equal("3", lines[0].SelectSingleNode("Qty").InnerText);
 

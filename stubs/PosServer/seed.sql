@@ -102,9 +102,9 @@ CREATE TABLE pand_shelves (ref_no TEXT, shelf TEXT, store_id TEXT, PRIMARY KEY (
 INSERT INTO pand_shelves VALUES ('PD0001', 'A01', 'S01');
 INSERT INTO pand_shelves VALUES ('PD0001', 'A02', 'S01');
 CREATE TABLE pand_lines (ref_no TEXT, shelf TEXT, sku TEXT, pname TEXT, qty INTEGER);
-INSERT INTO pand_lines VALUES ('PD0001', 'A01', 'A1001-01-M', '男式衬衫', 3);
-INSERT INTO pand_lines VALUES ('PD0001', 'A01', 'B2002-03-L', '女式连衣裙', 2);
-INSERT INTO pand_lines VALUES ('PD0001', 'A02', 'C3003-01-L', '休闲裤', 5);
+INSERT INTO pand_lines VALUES ('PD0001', 'A01', '6901001010001', '男式衬衫', 3);
+INSERT INTO pand_lines VALUES ('PD0001', 'A01', '6902002030002', '女式连衣裙', 2);
+INSERT INTO pand_lines VALUES ('PD0001', 'A02', '6903003010002', '休闲裤', 5);
 
 -- Other sections follow
 
