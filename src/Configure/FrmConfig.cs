@@ -582,8 +582,8 @@ namespace Zenbenia.POS.Configure
                     else
                     {
                         // A failed save leaves DialogResult unset; the form closes only if the
-                        // question dialog returns OK.
-                        if (MessageDialog.Instance.ShowQuentionDialog("系统提示", "保存配置文件失败!\n是否关闭本窗体") == DialogResult.OK)
+                        // question dialog returns Yes.
+                        if (MessageDialog.Instance.ShowQuentionDialog("系统提示", "保存配置文件失败!\n是否关闭本窗体") == DialogResult.Yes)
                             this.Close();
                     }
                 }

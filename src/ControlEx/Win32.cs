@@ -1,9 +1,14 @@
 using System;
+using Zenbenia.Device;
 
 namespace Zenbenia.ControlEx.Win32
 {
     public static class SystemCE
     {
-        public static void TastBarVisible(bool visible) { throw new NotImplementedException(); }
+        /// <summary>Shows or hides the Windows CE taskbar.</summary>
+        public static void TastBarVisible(bool visible)
+        {
+            DeviceStandIn.TaskbarVisible = visible;
+        }
     }
 }

@@ -8,7 +8,8 @@ namespace Zenbenia.POS.Tests
     /// <summary>
     /// Answers the modal boxes that open on this thread while it is in use, in order, and records
     /// their texts, so that a test never waits on a dialog. A box past the given answers is closed
-    /// with Cancel/None after a short while.
+    /// with Cancel/None after a short while. AsyncExecute's progress dialog is not a box: it closes
+    /// itself when its work is done.
     /// </summary>
     public sealed class Dialogs : IDisposable
     {
@@ -42,7 +43,7 @@ namespace Zenbenia.POS.Tests
         {
             Form box = null;
             foreach (Form f in Application.OpenForms)
-                if (f.Modal && f.Visible && !seen.Contains(f))
+                if (f.Modal && f.Visible && !seen.Contains(f) && !(f is Zenbenia.ControlEx.AsyncExecute))
                     box = f;
             if (box == null)
                 return;
@@ -76,6 +77,59 @@ namespace Zenbenia.POS.Tests
         {
             timer.Stop();
             timer.Dispose();
+        }
+
+        /// <summary>
+        /// Presses key on the control of form that has the focus, as the keyboard does: the
+        /// message is queued to that control and goes through the screen's key preview and the
+        /// control's own handling. Boxes the key opens are answered while this waits.
+        /// </summary>
+        public static void Press(Form form, Keys key)
+        {
+            Control target = FocusedControl(form);
+            Post(target == null ? form : target, 0x100, (int)key, 0);
+            Post(target == null ? form : target, 0x101, (int)key, 0);
+            Application.DoEvents();
+        }
+
+        /// <summary>Types text (letters and digits) into the focused control of form.</summary>
+        public static void Type(Form form, string text)
+        {
+            foreach (char c in text.ToUpperInvariant())
+                Press(form, (Keys)c);
+        }
+
+        /// <summary>Taps control in its middle, as the stylus does.</summary>
+        public static void Tap(Control control)
+        {
+            int point = (control.Height / 2) << 16 | (control.Width / 2);
+            Post(control, 0x201, 1, point);
+            Post(control, 0x202, 0, point);
+            Application.DoEvents();
+        }
+
+        private static Control FocusedControl(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c.ContainsFocus)
+                {
+                    Control inner = FocusedControl(c);
+                    return inner != null ? inner : c;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Queues a window message to control through Mono's own message queue.</summary>
+        private static void Post(Control control, int msg, int wParam, int lParam)
+        {
+            Assembly forms = typeof(Form).Assembly;
+            Type msgType = forms.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = forms.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+                BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null,
+                new Type[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
+            post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msgType, msg), (IntPtr)wParam, (IntPtr)lParam });
         }
     }
 }
