@@ -26,7 +26,6 @@ namespace Zenbenia.ControlEx
             this.completed = completed;
             Text = title;
             FormBorderStyle = FormBorderStyle.None;
-            StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
             ClientSize = new Size(220, 90);
             BackColor = Color.WhiteSmoke;
@@ -85,6 +84,7 @@ namespace Zenbenia.ControlEx
             Exception error;
             using (AsyncExecute exe = new AsyncExecute(title, message, run, completed))
             {
+                CenterOverScreen(exe);
                 exe.ShowDialog();
                 error = exe.error;
             }
@@ -110,7 +110,21 @@ namespace Zenbenia.ControlEx
         public static void ShowDialog(string title, string message, AlarmIcon icon, bool autoClose, int seconds)
         {
             using (MessageForm box = new MessageForm(title, message, icon, autoClose ? seconds : 0))
+            {
+                CenterOverScreen(box);
                 box.ShowDialog();
+            }
+        }
+
+        /// <summary>Places box in the middle of the screen shown last.</summary>
+        internal static void CenterOverScreen(Form box)
+        {
+            Rectangle area = Screen.PrimaryScreen.WorkingArea;
+            foreach (Form f in Application.OpenForms)
+                if (f.Visible && f != box)
+                    area = f.Bounds;
+            box.StartPosition = FormStartPosition.Manual;
+            box.Location = new Point(area.X + (area.Width - box.Width) / 2, area.Y + (area.Height - box.Height) / 2);
         }
 
         /// <summary>Changes the dialog's message while the work runs.</summary>
@@ -164,7 +178,6 @@ namespace Zenbenia.ControlEx
         {
             Text = title;
             FormBorderStyle = FormBorderStyle.None;
-            StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
             KeyPreview = true;
             BackColor = Color.WhiteSmoke;

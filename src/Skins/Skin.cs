@@ -61,8 +61,8 @@ namespace Zenbenia.Skins
 
         #region 主菜单 (FrmMain: pages 240x289, tab buttons 120x31)
 
-        public Image POS_Menu_Stock() { return Page(240, 289, 0); }
-        public Image POS_Menu_Manager() { return Page(240, 289, 1); }
+        public Image POS_Menu_Stock() { return Page(240, 289, 0, true); }
+        public Image POS_Menu_Manager() { return Page(240, 289, 1, true); }
         public Image POS_MenuButton_Stock() { return Tab("库存", false); }
         public Image POS_MenuButton_StockFocus() { return Tab("库存", true); }
         public Image POS_MenuButton_Manager() { return Tab("管理", false); }
@@ -75,7 +75,7 @@ namespace Zenbenia.Skins
         /// <summary>The login background, with the captions of the user and password boxes.</summary>
         public Image POS_Login()
         {
-            Image bmp = Page(240, 288, 0);
+            Image bmp = Page(240, 288, 0, true);
             using (Graphics g = Graphics.FromImage(bmp))
             using (Font font = new Font("Tahoma", 10F, FontStyle.Regular))
             using (Brush text = new SolidBrush(Dark))
@@ -92,7 +92,7 @@ namespace Zenbenia.Skins
         #endregion
 
         /// <summary>FrmPandMenu's content panel, 240x266.</summary>
-        public Image POS_SM_PanDian() { return Page(240, 266, 2); }
+        public Image POS_SM_PanDian() { return Page(240, 266, 2, false); }
 
         /// <summary>The preview in the configuration screen, 189x177: a small screen.</summary>
         public Image Demo()
@@ -191,15 +191,16 @@ namespace Zenbenia.Skins
             return bmp;
         }
 
-        /// <summary>A screen background: light, with a band in the skin's colour at the top.</summary>
-        private Image Page(int width, int height, int kind)
+        /// <summary>A screen background: light, with a line, and a band in the skin's colour at the top.</summary>
+        private Image Page(int width, int height, int kind, bool band)
         {
             Bitmap bmp = Blank(width, height, Light);
             using (Graphics g = Graphics.FromImage(bmp))
             using (Brush main = new SolidBrush(color))
             using (Pen dark = new Pen(Dark))
             {
-                g.FillRectangle(main, 0, 0, width, 31);
+                if (band)
+                    g.FillRectangle(main, 0, 0, width, 31);
                 g.DrawLine(dark, 10, 60 + kind * 10, width - 10, 60 + kind * 10);
             }
             return bmp;
