@@ -34,6 +34,16 @@ namespace Zenbenia.ControlEx
             base.OnClosed(e);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                SkinOption.Instance.RefreshUI -= new RefreshUIHandler(ApplySkin);
+                POS_StopWatchPower();
+            }
+            base.Dispose(disposing);
+        }
+
         private void ApplySkin(Skin skin)
         {
             RefreshChrome(skin);

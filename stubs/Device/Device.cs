@@ -107,13 +107,10 @@ namespace Zenbenia.Device
         {
             if (!File.Exists(PowerFile))
             {
-                try
-                {
-                    File.WriteAllLines(PowerFile, new string[] { "battery=100", "ac=0", "signal=5" });
-                }
-                catch (IOException)
-                {
-                }
+                battery = 100;
+                ac = 0;
+                signal = 5;
+                File.WriteAllLines(PowerFile, new string[] { "battery=100", "ac=0", "signal=5" });
                 return last;
             }
             string[] lines;
