@@ -63,6 +63,25 @@ namespace Zenbenia.ControlEx
             return ProcessKeyPreview(ref m);
         }
 
+        /// <summary>The device's trigger button comes in as the scan key F20 (0x83).</summary>
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            Trigger(ref m);
+            return base.ProcessKeyPreview(ref m);
+        }
+
+        protected override bool ProcessKeyMessage(ref Message m)
+        {
+            Trigger(ref m);
+            return base.ProcessKeyMessage(ref m);
+        }
+
+        private static void Trigger(ref Message m)
+        {
+            if ((m.Msg == 0x100 || m.Msg == 0x101) && m.WParam.ToInt32() == DeviceStandIn.TriggerKeyValue)
+                m.WParam = new IntPtr((int)Keys.F20);
+        }
+
         #region 电源和信号
 
         /// <summary>

@@ -4,7 +4,8 @@
 //               runs: "battery=<0-100 percent>", "ac=<1 on charger, 0 not>", "signal=<0 no link,
 //               1-5 GPRS level>"; written with battery=100, ac=0, signal=5 when missing.
 //   scan.txt    the scanner: each trigger press (F20) takes the first line off this file; no line
-//               left, or the scanner powered off, reads nothing.
+//               left, or the scanner powered off, reads nothing. A PC keyboard has no F20 that
+//               Mono passes on, so F12 stands for the trigger button (TriggerKeyValue).
 // Printer port, taskbar, hardware and GPRS close calls only record their state.
 using System;
 using System.Collections.Generic;
@@ -23,6 +24,9 @@ namespace Zenbenia.Device
         private static int battery = 100;
         private static int ac = 0;
         private static int signal = 5;
+
+        /// <summary>The PC key (F12) that stands for the scanner's trigger button.</summary>
+        public const int TriggerKeyValue = 0x7B;
 
         /// <summary>The folder of the two files: the program's own.</summary>
         public static string Folder
