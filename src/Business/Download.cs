@@ -22,35 +22,49 @@ namespace Zenbenia.Business
         public void DownloadDetail()
         {
             spWebService web = new spWebService();
-            IDALayer dal = DalFactory.SqlCeDAL();
             // Versions first: a change made during the download then shows as waiting next time
             DataSet versions = web.CallDataSet("GetTableVersions");
-            foreach (string[] table in Tables)
+            DataRow[][] data = new DataRow[Tables.Length][];
+            for (int t = 0; t < Tables.Length; t++)
+                data[t] = spWebService.Rows(web.CallDataSet(Tables[t][1]), Tables[t][0]);
+
+            // One connection and transaction for all tables: fast, and a failed download keeps the old data
+            IDALayer dal = DalFactory.SqlCeNewDAL();
+            try
             {
-                DataRow[] rows = spWebService.Rows(web.CallDataSet(table[1]), table[0]);
-                StringBuilder columns = new StringBuilder();
-                StringBuilder values = new StringBuilder();
-                for (int i = 2; i < table.Length; i++)
+                dal.ExecuteNonQuery("begin", false);
+                for (int t = 0; t < Tables.Length; t++)
                 {
-                    if (i > 2)
-                    {
-                        columns.Append(", ");
-                        values.Append(", ");
-                    }
-                    columns.Append(table[i]);
-                    values.Append("@p").Append(i - 2);
-                }
-                string insert = "insert into " + table[0] + " (" + columns + ") values (" + values + ")";
-                dal.Execute("delete from " + table[0]);
-                foreach (DataRow row in rows)
-                {
-                    object[] args = new object[table.Length - 2];
+                    string[] table = Tables[t];
+                    StringBuilder columns = new StringBuilder();
+                    StringBuilder values = new StringBuilder();
                     for (int i = 2; i < table.Length; i++)
-                        args[i - 2] = spWebService.Field(row, table[i]);
-                    dal.Execute(insert, args);
+                    {
+                        if (i > 2)
+                        {
+                            columns.Append(", ");
+                            values.Append(", ");
+                        }
+                        columns.Append(table[i]);
+                        values.Append("@p").Append(i - 2);
+                    }
+                    string insert = "insert into " + table[0] + " (" + columns + ") values (" + values + ")";
+                    dal.Execute("delete from " + table[0]);
+                    foreach (DataRow row in data[t])
+                    {
+                        object[] args = new object[table.Length - 2];
+                        for (int i = 2; i < table.Length; i++)
+                            args[i - 2] = spWebService.Field(row, table[i]);
+                        dal.Execute(insert, args);
+                    }
+                    dal.Execute("delete from tc_tableversion where table_name = @p0", table[0]);
+                    dal.Execute("insert into tc_tableversion (table_name, version) values (@p0, @p1)", table[0], ServerVersion(versions, table[0]));
                 }
-                dal.Execute("delete from tc_tableversion where table_name = @p0", table[0]);
-                dal.Execute("insert into tc_tableversion (table_name, version) values (@p0, @p1)", table[0], ServerVersion(versions, table[0]));
+                dal.ExecuteNonQuery("commit", true);
+            }
+            finally
+            {
+                dal.CloseConnection();
             }
         }
 

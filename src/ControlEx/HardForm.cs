@@ -27,6 +27,17 @@ namespace Zenbenia.ControlEx
             ApplySkin(SkinOption.Instance.SkinDefault);
         }
 
+        /// <summary>
+        /// Enabled again when a modal box over it closes: with no window manager nothing gives
+        /// the focus back, so the control that had it takes it again (else keys go nowhere).
+        /// </summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (Enabled && ActiveControl != null)
+                ActiveControl.Focus();
+        }
+
         protected override void OnClosed(EventArgs e)
         {
             SkinOption.Instance.RefreshUI -= new RefreshUIHandler(ApplySkin);
