@@ -25,25 +25,6 @@ namespace Zenbenia.ControlEx
             base.OnLoad(e);
             SkinOption.Instance.RefreshUI += new RefreshUIHandler(ApplySkin);
             ApplySkin(SkinOption.Instance.SkinDefault);
-            Application.Idle += new EventHandler(TakeBackFocus);
-        }
-
-        /// <summary>
-        /// No window manager hands the focus back when a box over the screen closes: the screen
-        /// shown last takes it again when nothing has it.
-        /// </summary>
-        private void TakeBackFocus(object sender, EventArgs e)
-        {
-            Form last = null;
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f.ContainsFocus)
-                    return;
-                if (f.Visible)
-                    last = f;
-            }
-            if (last == this && ActiveControl != null)
-                ActiveControl.Focus();
         }
 
         /// <summary>
@@ -59,7 +40,6 @@ namespace Zenbenia.ControlEx
 
         protected override void OnClosed(EventArgs e)
         {
-            Application.Idle -= new EventHandler(TakeBackFocus);
             SkinOption.Instance.RefreshUI -= new RefreshUIHandler(ApplySkin);
             POS_StopWatchPower();
             base.OnClosed(e);
@@ -69,7 +49,6 @@ namespace Zenbenia.ControlEx
         {
             if (disposing)
             {
-                Application.Idle -= new EventHandler(TakeBackFocus);
                 SkinOption.Instance.RefreshUI -= new RefreshUIHandler(ApplySkin);
                 POS_StopWatchPower();
             }
