@@ -218,7 +218,7 @@ namespace Zenbenia.POS.Tests
             List<goods> one = GoodsBLL.getGoodsInfo("690002");
             Assert.Single(one);
             Assert.Equal("690002", one[0].BarCode);
-            Assert.Equal("黑色/大码/A1/衬衫/1", one[0].ColorName + "/" + one[0].SizeName + "/" + one[0].StyleNo + "/" + one[0].GoodsName + "/" + one[0].GdSum);
+            Assert.Equal("黑色/大码/A1/衬衫/0", one[0].ColorName + "/" + one[0].SizeName + "/" + one[0].StyleNo + "/" + one[0].GoodsName + "/" + one[0].GdSum);
             Assert.Equal(2, GoodsBLL.getGoodsInfo("A1").Count);
             Assert.Empty(GoodsBLL.getGoodsInfo("A1-01-M"));
 

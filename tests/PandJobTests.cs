@@ -94,9 +94,13 @@ namespace Zenbenia.POS.Tests
                 sc.On<FrmPandOrderDetail>(f => Text(f, "txtbarcode") == "999", f => Key(f, Keys.Enter));
                 sc.Box("条码或款号不存在", DialogResult.OK);
                 sc.On<FrmPandOrderDetail>(f => Key(f, Keys.F20));
-                sc.On<FrmGoodsList>(f => Key(f, Keys.F4));
+                // The pick list starts at no quantity: Home on the first SKU sets it to 1.
+                sc.On<FrmGoodsList>(f => Key(f, Keys.Home));
+                sc.On<FrmGoodsList>(f => Focused(f) is TextBox, f => Type(f, "1"));
+                sc.On<FrmGoodsList>(f => Focused(f).Text == "1", f => Key(f, Keys.Enter));
+                sc.On<FrmGoodsList>(f => Text(f, "labSum") == "数量：1", f => Key(f, Keys.F4));
                 sc.Box("是否保存数据", DialogResult.Yes);
-                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "5", f => Key(f, Keys.Escape));
+                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "3", f => Key(f, Keys.Escape));
                 sc.On<FrmpandShelf>(f => Grid(f).VisibleRowCount == 1, f => { Grid(f).Focus(); Key(f, Keys.Enter); });
                 sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") != "0", f =>
                 {
@@ -108,9 +112,9 @@ namespace Zenbenia.POS.Tests
                 sc.Run(new FrmPandMenu());
 
                 Assert.True(sc.Failure == "", sc.Failure);
-                Assert.Equal(new string[] { "5/3" }, reopened.ToArray());
+                Assert.Equal(new string[] { "3/2" }, reopened.ToArray());
                 List<tc_PandDt> lines = new PandBLL().GetPandDetail("PD0002", "b01");
-                Assert.Equal("6901001010001:3 6901001010002:1 6901001020001:1", Join(lines));
+                Assert.Equal("6901001010001:2 6901001010002:1", Join(lines));
             }
         }
 
@@ -350,6 +354,14 @@ namespace Zenbenia.POS.Tests
         private static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];
+        }
+
+        private static Control Focused(Control root)
+        {
+            foreach (Control c in root.Controls)
+                if (c.ContainsFocus)
+                    return Focused(c);
+            return root;
         }
 
         private static string Text(Control root, string name)

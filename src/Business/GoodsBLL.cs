@@ -25,7 +25,6 @@ namespace Zenbenia.Business
                 g.StyleNo = Convert.ToString(row["style_no"]);
                 g.ColorName = Convert.ToString(row["color_name"]);
                 g.SizeName = Convert.ToString(row["size_name"]);
-                g.GdSum = 1;
                 list.Add(g);
             }
             return list;
