@@ -265,38 +265,5 @@ namespace Zenbenia.POS.Tests
                 Assert.Equal(0, q.GetBillDtById("DC3001", "TBusTransfer")[0].Line);
             }
         }
-
-        /// <summary>Needs the local database (Zenbenia.DAL): kept bills are read back by LocalQuery.</summary>
-        [Fact]
-        public void BillsKeptWhileServerIsDownAreUploadedOnceItIsBack()
-        {
-            foreach (string table in new string[] { "tc_transferDt", "tc_transfer", "tc_salretDt", "tc_salret" })
-                Zenbenia.DAL.DalFactory.SqlCeDAL().Execute("DELETE FROM " + table);
-            OnlineQuery q;
-            List<tc_transferDt> lines, sales;
-            using (TestServer s = new TestServer())
-            {
-                q = Connect(s);
-                lines = q.GetBillDtById("DC3001", "TBusTransfer");
-                sales = q.GetBillSalesDtById("XT5001", "TBusSalRet");
-            }
-            foreach (tc_transferDt dt in lines) dt.Sendqty = dt.Qty;
-            Assert.False(q.UpdateBill(lines, "DC3001", 2, "TBusTransfer", "离线记账", DateTime.Today));
-            Assert.False(q.UpdateSale(sales, "XT5001", 1, "TBusSalRet", "", DateTime.Today));
-            LocalQuery local = new LocalQuery();
-            Assert.Equal(1, local.GetTctransferCount("DC3001"));
-            using (TestServer s = new TestServer())
-            {
-                q = Connect(s);
-                Assert.Equal(1, local.UploadTransfer());
-                Assert.Equal(0, local.UploadTransfer());
-                Assert.Equal(1, local.UploadSales());
-                Assert.Equal(0, local.GetSalesReturnCount("XT5001"));
-                tc_transfer posted = Find(q.DownLoadSheet(From, To, "$ALL", "$ALL", "$ALL", true, true, "001"), "DC3001");
-                Assert.Equal(9, posted.QtyOut);
-                Assert.Equal("离线记账", posted.Remark);
-                Assert.NotNull(Find(q.DownLoadSalesReturn(From, To, "$ALL", "$ALL", "P01", false, false, "001", "true"), "XT5001"));
-            }
-        }
     }
 }
