@@ -162,16 +162,9 @@ namespace Zenbenia.DAL
 
         public DataTable ExecuteDataTable(string sql, params object[] args)
         {
-            SqlCeConnection conn = _conn;
-            bool own = conn == null;
-            if (own)
-            {
-                conn = Connect();
-            }
-            try
+            return Run(sql, args, delegate(SqlCeCommand cmd)
             {
                 DataTable table = new DataTable();
-                using (SqlCeCommand cmd = Command(sql, conn, args))
                 using (DbDataReader r = cmd.ExecuteReader())
                 {
                     for (int i = 0; i < r.FieldCount; i++)
@@ -186,41 +179,21 @@ namespace Zenbenia.DAL
                     }
                 }
                 return table;
-            }
-            finally
-            {
-                if (own)
-                {
-                    conn.Close();
-                }
-            }
+            });
         }
 
         public int Execute(string sql, params object[] args)
         {
-            SqlCeConnection conn = _conn;
-            bool own = conn == null;
-            if (own)
-            {
-                conn = Connect();
-            }
-            try
-            {
-                using (SqlCeCommand cmd = Command(sql, conn, args))
-                {
-                    return cmd.ExecuteNonQuery();
-                }
-            }
-            finally
-            {
-                if (own)
-                {
-                    conn.Close();
-                }
-            }
+            return Run(sql, args, delegate(SqlCeCommand cmd) { return cmd.ExecuteNonQuery(); });
         }
 
         public object ExecuteScalar(string sql, params object[] args)
+        {
+            return Run(sql, args, delegate(SqlCeCommand cmd) { return cmd.ExecuteScalar(); });
+        }
+
+        /// <summary>Runs work on sql's command, on the held connection if there is one, else on one of its own.</summary>
+        private T Run<T>(string sql, object[] args, Func<SqlCeCommand, T> work)
         {
             SqlCeConnection conn = _conn;
             bool own = conn == null;
@@ -232,7 +205,7 @@ namespace Zenbenia.DAL
             {
                 using (SqlCeCommand cmd = Command(sql, conn, args))
                 {
-                    return cmd.ExecuteScalar();
+                    return work(cmd);
                 }
             }
             finally
