@@ -390,30 +390,7 @@ namespace Zenbenia.POS.Tests
         /// <summary>Queues a key press to the focused control of form, as the keyboard does.</summary>
         private static void Key(Form form, Keys key)
         {
-            Control target = form;
-            for (bool inner = true; inner; )
-            {
-                inner = false;
-                foreach (Control c in target.Controls)
-                    if (c.ContainsFocus)
-                    {
-                        target = c;
-                        inner = true;
-                        break;
-                    }
-            }
-            Post(target, 0x100, (int)key);
-            Post(target, 0x101, (int)key);
-        }
-
-        private static void Post(Control control, int msg, int wParam)
-        {
-            Assembly forms = typeof(Form).Assembly;
-            Type msgType = forms.GetType("System.Windows.Forms.Msg");
-            MethodInfo post = forms.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
-                BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null,
-                new Type[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
-            post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msgType, msg), (IntPtr)wParam, IntPtr.Zero });
+            Dialogs.Send(form, key);
         }
 
         /// <summary>

@@ -86,10 +86,16 @@ namespace Zenbenia.POS.Tests
         /// </summary>
         public static void Press(Form form, Keys key)
         {
+            Send(form, key);
+            Application.DoEvents();
+        }
+
+        /// <summary>Queues key to the focused control of form, as Press does, without waiting for it.</summary>
+        public static void Send(Form form, Keys key)
+        {
             Control target = FocusedControl(form);
             Post(target == null ? form : target, 0x100, (int)key, 0);
             Post(target == null ? form : target, 0x101, (int)key, 0);
-            Application.DoEvents();
         }
 
         /// <summary>Types text (letters and digits) into the focused control of form.</summary>
