@@ -12,8 +12,7 @@ namespace Zenbenia.Business
         public void GetBillMonthDate(string origId, string destId, List<string> result)
         {
             DataSet ds = new spWebService().CallDataSet("GetBillMonthDate", "origId", origId, "destId", destId);
-            if (!ds.Tables.Contains("MonthDate")) return;
-            foreach (DataRow row in ds.Tables["MonthDate"].Rows)
+            foreach (DataRow row in spWebService.Rows(ds, "MonthDate"))
                 result.Add(row["CloseDate"].ToString());
         }
     }

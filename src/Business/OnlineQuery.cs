@@ -151,38 +151,31 @@ namespace Zenbenia.Business
             return date.ToString("yyyy-MM-dd");
         }
 
-        private static string Text(DataRow row, string column)
-        {
-            if (!row.Table.Columns.Contains(column) || row.IsNull(column)) return string.Empty;
-            return row[column].ToString();
-        }
-
         private static int Number(DataRow row, string column)
         {
-            string text = Text(row, column);
+            string text = spWebService.Field(row, column);
             return text.Length == 0 ? 0 : int.Parse(text);
         }
 
         private static List<tc_transfer> Bills(DataSet ds)
         {
             List<tc_transfer> list = new List<tc_transfer>();
-            if (!ds.Tables.Contains("tc_transfer")) return list;
-            foreach (DataRow row in ds.Tables["tc_transfer"].Rows)
+            foreach (DataRow row in spWebService.Rows(ds, "tc_transfer"))
             {
                 tc_transfer tc = new tc_transfer();
-                tc.Ref_no = Text(row, "Ref_no");
-                tc.BillTable = Text(row, "BillTable");
-                tc.BillType = Text(row, "BillType");
-                tc.BillTypeNew = Text(row, "BillTypeNew");
-                tc.BillDate = Text(row, "BillDate");
-                tc.ChargeDate = Text(row, "ChargeDate");
-                tc.AcceptDate = Text(row, "AcceptDate");
-                tc.Orig = Text(row, "Orig");
-                tc.OrigID = Text(row, "OrigID");
-                tc.Dest = Text(row, "Dest");
-                tc.DestID = Text(row, "DestID");
-                tc.Remark = Text(row, "Remark");
-                tc.Opr = Text(row, "Opr");
+                tc.Ref_no = spWebService.Field(row, "Ref_no");
+                tc.BillTable = spWebService.Field(row, "BillTable");
+                tc.BillType = spWebService.Field(row, "BillType");
+                tc.BillTypeNew = spWebService.Field(row, "BillTypeNew");
+                tc.BillDate = spWebService.Field(row, "BillDate");
+                tc.ChargeDate = spWebService.Field(row, "ChargeDate");
+                tc.AcceptDate = spWebService.Field(row, "AcceptDate");
+                tc.Orig = spWebService.Field(row, "Orig");
+                tc.OrigID = spWebService.Field(row, "OrigID");
+                tc.Dest = spWebService.Field(row, "Dest");
+                tc.DestID = spWebService.Field(row, "DestID");
+                tc.Remark = spWebService.Field(row, "Remark");
+                tc.Opr = spWebService.Field(row, "Opr");
                 tc.Qty = Number(row, "Qty");
                 tc.QtyOut = Number(row, "QtyOut");
                 tc.QtyIn = Number(row, "QtyIn");
@@ -194,23 +187,22 @@ namespace Zenbenia.Business
         private static List<tc_transferDt> Lines(DataSet ds, string tableName)
         {
             List<tc_transferDt> list = new List<tc_transferDt>();
-            if (!ds.Tables.Contains(tableName)) return list;
-            foreach (DataRow row in ds.Tables[tableName].Rows)
+            foreach (DataRow row in spWebService.Rows(ds, tableName))
             {
                 tc_transferDt dt = new tc_transferDt();
-                dt.Sku = Text(row, "Sku");
-                dt.StyleNo = Text(row, "StyleNo");
-                dt.Pname = Text(row, "Pname");
-                dt.ColorName = Text(row, "ColorName");
-                dt.SizeName = Text(row, "SizeName");
-                dt.Attrib = Text(row, "Attrib");
-                dt.Orig = Text(row, "Orig");
+                dt.Sku = spWebService.Field(row, "Sku");
+                dt.StyleNo = spWebService.Field(row, "StyleNo");
+                dt.Pname = spWebService.Field(row, "Pname");
+                dt.ColorName = spWebService.Field(row, "ColorName");
+                dt.SizeName = spWebService.Field(row, "SizeName");
+                dt.Attrib = spWebService.Field(row, "Attrib");
+                dt.Orig = spWebService.Field(row, "Orig");
                 dt.Qty = Number(row, "Qty");
                 dt.Sendqty = Number(row, "Sendqty");
                 dt.Receiveqty = Number(row, "Receiveqty");
                 dt.StockQty = Number(row, "StockQty");
                 dt.Line = Number(row, "Line");
-                dt.BoxNo = Text(row, "BoxNo");
+                dt.BoxNo = spWebService.Field(row, "BoxNo");
                 list.Add(dt);
             }
             return list;
@@ -219,12 +211,11 @@ namespace Zenbenia.Business
         private static List<tc_store> Stores(DataSet ds)
         {
             List<tc_store> list = new List<tc_store>();
-            if (!ds.Tables.Contains("tc_store")) return list;
-            foreach (DataRow row in ds.Tables["tc_store"].Rows)
+            foreach (DataRow row in spWebService.Rows(ds, "tc_store"))
             {
                 tc_store store = new tc_store();
-                store.StoreID = Text(row, "StoreID");
-                store.Storename = Text(row, "Storename");
+                store.StoreID = spWebService.Field(row, "StoreID");
+                store.Storename = spWebService.Field(row, "Storename");
                 list.Add(store);
             }
             return list;
