@@ -30,13 +30,7 @@ namespace Zenbenia.ControlEx
             ClientSize = new Size(220, 90);
             BackColor = Color.WhiteSmoke;
 
-            Label lblTitle = new Label();
-            lblTitle.Text = title;
-            lblTitle.Dock = DockStyle.Top;
-            lblTitle.Height = 24;
-            lblTitle.TextAlign = ContentAlignment.MiddleLeft;
-            lblTitle.BackColor = Color.SteelBlue;
-            lblTitle.ForeColor = Color.White;
+            Label lblTitle = AsyncExecute.TitleBar(title);
 
             lblMessage = new Label();
             lblMessage.Text = message;
@@ -164,6 +158,19 @@ namespace Zenbenia.ControlEx
                 startTimer.Dispose();
             base.Dispose(disposing);
         }
+
+        /// <summary>The title bar of the progress and message boxes.</summary>
+        internal static Label TitleBar(string title)
+        {
+            Label lblTitle = new Label();
+            lblTitle.Text = title;
+            lblTitle.Dock = DockStyle.Top;
+            lblTitle.Height = 24;
+            lblTitle.TextAlign = ContentAlignment.MiddleLeft;
+            lblTitle.BackColor = Color.SteelBlue;
+            lblTitle.ForeColor = Color.White;
+            return lblTitle;
+        }
     }
 
     /// <summary>
@@ -184,13 +191,7 @@ namespace Zenbenia.ControlEx
             int lines = message.Split('\n').Length;
             ClientSize = new Size(230, Math.Min(300, 90 + lines * 15));
 
-            Label lblTitle = new Label();
-            lblTitle.Text = title;
-            lblTitle.Dock = DockStyle.Top;
-            lblTitle.Height = 24;
-            lblTitle.TextAlign = ContentAlignment.MiddleLeft;
-            lblTitle.BackColor = Color.SteelBlue;
-            lblTitle.ForeColor = Color.White;
+            Label lblTitle = AsyncExecute.TitleBar(title);
 
             Label lblIcon = new Label();
             lblIcon.Location = new Point(6, 32);
