@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using System.IO;
 using Mono.Data.Sqlite;
 
 namespace PosServer
@@ -167,7 +166,7 @@ namespace PosServer
             using (SqliteTransaction tx = db.Begin())
             {
                 db.Execute("DELETE FROM bill_boxes WHERE ref_no = @p0", refNo);
-                foreach (DataRow box in Lines(form["boxes"], "Boxes"))
+                foreach (DataRow box in Received(form["boxes"], "Boxes").Rows)
                 {
                     string boxNo = box["BoxNo"] as string;
                     int qty = Num(box, "Qty");
@@ -229,20 +228,10 @@ namespace PosServer
                 "WHERE store_id = @p1 AND sku IN (SELECT sku FROM bill_lines WHERE ref_no = @p0)", refNo, store, sign);
         }
 
-        /// <summary>The rows of a list sent up as a DataSet's XML; none when the list was empty.</summary>
+        /// <summary>The rows of the bill lines sent up.</summary>
         private static DataRowCollection Lines(string xml)
         {
-            return Lines(xml, "Lines");
-        }
-
-        private static DataRowCollection Lines(string xml, string table)
-        {
-            DataSet ds = new DataSet();
-            if (!string.IsNullOrEmpty(xml))
-                ds.ReadXml(new StringReader(xml));
-            if (!ds.Tables.Contains(table))
-                return new DataTable().Rows;
-            return ds.Tables[table].Rows;
+            return Received(xml, "Lines").Rows;
         }
 
         private static int Num(DataRow row, string column)

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using System.IO;
 using Mono.Data.Sqlite;
 
 namespace PosServer
@@ -46,11 +45,7 @@ namespace PosServer
         /// </summary>
         public string InsertPand(NameValueCollection form)
         {
-            DataSet ds = new DataSet();
-            ds.ReadXml(new StringReader(form["lines"] ?? ""));
-            if (!ds.Tables.Contains("Line"))
-                return "true";
-            DataTable lines = ds.Tables["Line"];
+            DataTable lines = Received(form["lines"], "Line");
             using (SqliteTransaction tran = db.Begin())
             {
                 // Each shelf sent loses its old lines first

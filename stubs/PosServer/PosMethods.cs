@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
+using System.IO;
 
 namespace PosServer
 {
@@ -22,6 +23,15 @@ namespace PosServer
             foreach (DataTable t in tables)
                 ds.Tables.Add(t);
             return ds.GetXml();
+        }
+
+        /// <summary>The table of a list sent up as a DataSet's XML; an empty one when the list was empty.</summary>
+        private static DataTable Received(string xml, string table)
+        {
+            DataSet ds = new DataSet();
+            if (!string.IsNullOrEmpty(xml))
+                ds.ReadXml(new StringReader(xml));
+            return ds.Tables.Contains(table) ? ds.Tables[table] : new DataTable(table);
         }
     }
 }
