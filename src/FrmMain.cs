@@ -91,15 +91,15 @@ namespace Zenbenia.POS
         //GPRS信号已连接
         protected override void Event_GprsConnected()
         {
-            // Each known signal level picks its own image. Any other value leaves the current
-            // image unchanged.
+            // Levels 1 and 2 show one bar, levels 3 to 5 two to four. Any other value leaves the
+            // current image unchanged.
             switch (GprsUtility.Instance.Signal)
             {
                 case GprsSignal.Level1:
                     this.picgprs.Image = SkinOption.Instance.SkinDefault.B_Signal1();
                     break;
                 case GprsSignal.Level2:
-                    this.picgprs.Image = SkinOption.Instance.SkinDefault.B_Signal0();
+                    this.picgprs.Image = SkinOption.Instance.SkinDefault.B_Signal1();
                     break;
                 case GprsSignal.Level3:
                     this.picgprs.Image = SkinOption.Instance.SkinDefault.B_Signal2();
@@ -133,10 +133,10 @@ namespace Zenbenia.POS
                     this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter4();
                     break;
                 case BatValueEnum.Level4:
-                    this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter2();
+                    this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter3();
                     break;
                 case BatValueEnum.Level3:
-                    this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter3();
+                    this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter2();
                     break;
                 case BatValueEnum.Level2:
                     this.picBatteries.Image = SkinOption.Instance.SkinDefault.B_Batter1();

@@ -233,6 +233,13 @@ namespace Zenbenia.POS.Tests
                 Assert.True(WaitFor(() => SameImage(skin.B_Batter1(), battery.Image)));
                 Assert.True(WaitFor(() => SameImage(skin.B_Signal0(), signal.Image)));
 
+                // On battery more charge never shows fewer bars; signal level 2 shows one bar.
+                WriteDevice(60, 0, 2);
+                Assert.True(WaitFor(() => SameImage(skin.B_Batter3(), battery.Image)));
+                Assert.True(WaitFor(() => SameImage(skin.B_Signal1(), signal.Image)));
+                WriteDevice(40, 0, 2);
+                Assert.True(WaitFor(() => SameImage(skin.B_Batter2(), battery.Image)));
+
                 // On the charger: the charging step, then charging finished once full.
                 WriteDevice(60, 1, 3);
                 Assert.True(WaitFor(() => SameImage(skin.B_Batter3(), battery.Image)));
