@@ -92,6 +92,26 @@ namespace Zenbenia.POS.Tests
                 click.Invoke(frm, new object[] { null, EventArgs.Empty });
                 Assert.Contains("数据库没有损害，无需修复", d.All);
             }
+
+            // A file that isn't a database: the start offers the repair and No closes the program;
+            // the button copies the file under bak/ before it tries.
+            byte[] junk = Encoding.ASCII.GetBytes(new string('x', 4096));
+            File.WriteAllBytes(DbFile, junk);
+            using (FrmLogin login = new FrmLogin())
+            using (Dialogs d = Dialogs.Answer(DialogResult.No))
+            {
+                login.Show();
+                for (DateTime end = DateTime.Now.AddSeconds(5); !login.IsDisposed && DateTime.Now < end; )
+                    Application.DoEvents();
+                Assert.Contains("数据库损坏是否进行修复", d.All);
+                Assert.True(login.IsDisposed);
+            }
+            using (Dialogs d = Dialogs.Answer(DialogResult.Yes, DialogResult.OK))
+            {
+                click.Invoke(frm, new object[] { null, EventArgs.Empty });
+                Assert.Contains("数据库修复失败", d.All);
+            }
+            Assert.Equal(junk, File.ReadAllBytes(Path.Combine(Folder, "bak", "pos.sdf" + DateTime.Now.ToString("yyyyMMdd"))));
             frm.Dispose();
         }
 

@@ -53,27 +53,28 @@ namespace System.Data.SqlServerCe
             return c;
         }
 
-        /// <summary>Opens the file; like SQL CE, a damaged file is refused.</summary>
+        /// <summary>Opens the file; like SQL CE, a damaged file, or one that isn't a database, is refused.</summary>
         public void Open()
         {
-            SqliteConnection c = OpenFile(DataSource(connectionString));
+            SqliteConnection c = null;
+            SqliteException error = null;
+            string result;
             try
             {
-                string result;
+                c = OpenFile(DataSource(connectionString));
                 using (SqliteCommand check = new SqliteCommand("PRAGMA quick_check", c))
                     result = Convert.ToString(check.ExecuteScalar());
-                if (result != "ok")
-                    throw new SqlCeException("The database file may be corrupted: " + result, null);
             }
             catch (SqliteException ex)
             {
-                c.Close();
-                throw new SqlCeException("The database file may be corrupted: " + ex.Message, ex);
+                error = ex;
+                result = ex.Message;
             }
-            catch (SqlCeException)
+            if (result != "ok")
             {
-                c.Close();
-                throw;
+                if (c != null)
+                    c.Close();
+                throw new SqlCeException("The database file may be corrupted: " + result, error);
             }
             Inner = c;
         }
