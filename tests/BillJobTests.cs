@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -53,6 +54,8 @@ namespace Zenbenia.POS.Tests
                 Scan("6901001010001");
                 d.On<FrmStockInDtl>(f =>
                 {
+                    // The date goes back no further than the later month close of the two stores (S01's).
+                    Assert.Equal(DateTime.Today.AddDays(-DateTime.Today.Day), Find<DateTimePicker>(f, "daTimeEx").MinDate);
                     Dialogs.Press(f, Keys.F20);
                     Find<TextBox>(f, "txtExBarcode").Focus();
                     Dialogs.Type(f, "6901001010002");
@@ -125,6 +128,10 @@ namespace Zenbenia.POS.Tests
                 tc_transfer posted = new OnlineQuery().DownLoadSheet(DateTime.Today.AddDays(-7), DateTime.Today, "$ALL", "$ALL", "$ALL", true, true, "001")
                     .Find(b => b.Ref_no == "DC3001");
                 Assert.Equal(9, posted.QtyOut);
+                // Posted again, the server refuses: the call throws and keeps nothing on the device.
+                List<tc_transferDt> lines = new OnlineQuery().GetBillDtById("DC3001", "TBusTransfer");
+                Assert.Throws<WebException>(delegate { new OnlineQuery().UpdateBill(lines, "DC3001", 2, "TBusTransfer", "", DateTime.Today); });
+                Assert.Equal(0, new LocalQuery().GetTctransferCount("DC3001"));
                 d.Check();
             }
         }

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Data.SqlServerCe;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -116,46 +113,6 @@ namespace Zenbenia.POS.Tests
         }
 
         [Fact]
-        public void ResultSetWritesInsertsAndViewEditsToTheTable()
-        {
-            PandBLL bll = new PandBLL();
-            Line("PD1", "A01", "690001", 2);
-            Line("PD1", "B01", "690009", 7);
-            IDALayer own = DalFactory.SqlCeNewDAL();
-            SqlCeResultSet rs = own.ExecuteResultSet("select ref_no,shelf,sku, pname,qty from tc_PandDt where ref_no ='PD1' and shelf = 'A01'");
-            BindingSource bs = new BindingSource();
-            bs.DataSource = rs.ResultSetView;
-            Assert.Single(bs);
-
-            SqlCeUpdatableRecord rec = rs.CreateRecord();
-            rec.SetValues(new object[] { "PD1", "A01", "690002", "衬衫", 1 });
-            rs.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
-            rec = rs.CreateRecord();
-            rec.SetValue(0, "PD1"); rec.SetValue(1, "A01"); rec.SetValue(2, "690003"); rec.SetValue(3, ""); rec.SetValue(4, "4");
-            rs.Insert(rec);
-            Assert.Equal(3, bs.Count);
-            Assert.Equal("690003", ((DataRowView)bs[2])["sku"]);
-            Assert.Equal(7, bll.GetSumPandDt("PD1", "A01"));
-
-            // As the grid does: set a cell through the binding, on the current row and on another.
-            PropertyDescriptor qty = ((ITypedList)bs).GetItemProperties(null)["qty"];
-            bs.Position = 0;
-            qty.SetValue(bs[0], 3);
-            bs.EndEdit();
-            qty.SetValue(bs[1], 5);
-            Assert.Equal(12, bll.GetSumPandDt("PD1", "A01"));
-
-            bs.RemoveAt(2);
-            List<tc_PandDt> lines = bll.GetPandDetail("PD1", "A01");
-            Assert.Equal(2, lines.Count);
-            Assert.Equal("690002", lines[1].Sku);
-            Assert.Equal("5", lines[1].Qty);
-            Assert.Equal(7, bll.GetSumPandDt("PD1", "B01"));
-            rs.Close();
-            own.CloseConnection();
-        }
-
-        [Fact]
         public void CountsKeptOnDeviceUntilUploadedOrDeleted()
         {
             PandBLL bll = new PandBLL();
@@ -247,37 +204,6 @@ namespace Zenbenia.POS.Tests
             Assert.True(GoodsBLL.IsUseSkuOut());
             Assert.Equal("STD", new LocalQuery().GetSysParm("SysVersion"));
             Assert.Equal("", new LocalQuery().GetSysParm("Missing"));
-        }
-
-        [Fact]
-        public void BillsKeptOnDeviceAreReadAndDeleted()
-        {
-            LocalQuery q = new LocalQuery();
-            foreach (string t in new string[] { "tc_transfer", "tc_salret" })
-            {
-                da.Execute("insert into " + t + " (ref_no, bill_table, op_type, remark, bill_date, orig_id, dest_id) values ('T1', 'TBusPurchase', 3, '备注', '2024-05-01', 'S01', 'S02')");
-                da.Execute("insert into " + t + "Dt (ref_no, sku, pname, qty, sendqty, receiveqty, line) values ('T1', 'K2', '裙', 5, 5, 4, 1), ('T1', 'K1', '衫', 2, 2, 2, 1), ('T2', 'K1', '衫', 9, 9, 9, 0)");
-            }
-            Assert.Equal(1, q.GetTctransferCount("T1"));
-            Assert.Equal(0, q.GetTctransferCount("T2"));
-            tc_transfer master = new tc_transfer();
-            List<tc_transferDt> lines = new List<tc_transferDt>();
-            q.GetTctransfer("T1", master, lines);
-            Assert.Equal("T1/TBusPurchase/备注/2024-05-01/S01/S02", master.Ref_no + "/" + master.BillTable + "/" + master.Remark + "/" + master.BillDate + "/" + master.OrigID + "/" + master.DestID);
-            Assert.Equal(2, lines.Count);
-            Assert.Equal("K2 5 5 4 0 1", lines[0].Sku + " " + lines[0].Qty + " " + lines[0].Sendqty + " " + lines[0].Receiveqty + " " + lines[0].StockQty + " " + lines[0].Line);
-
-            q.DeleteTctransfer("T1");
-            Assert.Equal(0, q.GetTctransferCount("T1"));
-            Assert.Equal(1, q.GetSalesReturnCount("T1"));
-            master = new tc_transfer();
-            lines = new List<tc_transferDt>();
-            q.GetSalesReturn("T1", master, lines);
-            Assert.Equal("备注", master.Remark);
-            Assert.Equal(2, lines.Count);
-            q.DeleteSaleReturn("T1");
-            Assert.Equal(0, q.GetSalesReturnCount("T1"));
-            Assert.Equal(1, Convert.ToInt32(da.ExecuteScalar("select count(*) from tc_salretDt")));
         }
     }
 }

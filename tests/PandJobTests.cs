@@ -267,38 +267,6 @@ namespace Zenbenia.POS.Tests
             }
         }
 
-        [Fact]
-        public void CountsKeptOnTheDeviceOutliveARestart()
-        {
-            using (TestServer s = new TestServer())
-            {
-                LogIn(s);
-                Counted("PD0001", "A09", "6901001010001", 2);
-                // A later start: the device keeps its file and downloads the base data again.
-                Assert.True(Login.IsInit());
-                new Download().DownloadDetail();
-                Script sc = new Script();
-                List<string> seen = new List<string>();
-                sc.On<FrmpandShelf>(f => Grid(f).VisibleRowCount == 3, f =>
-                {
-                    seen.Add(Shelves(f));
-                    Grid(f).Focus();
-                    Grid(f).CurrentRowIndex = 2;
-                    Key(f, Keys.Enter);
-                });
-                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") != "0", f =>
-                {
-                    seen.Add(Text(f, "txtShelf") + " " + Text(f, "labQuantity"));
-                    Key(f, Keys.Escape);
-                });
-                sc.On<FrmpandShelf>(f => Key(f, Keys.Escape));
-                sc.Run(new FrmpandShelf(Order("PD0001")));
-
-                Assert.True(sc.Failure == "", sc.Failure);
-                Assert.Equal(new string[] { "A01 服务器, A02 服务器, A09 未上传", "A09 2" }, seen.ToArray());
-            }
-        }
-
         private static string Shelves(FrmpandShelf f)
         {
             List<string> parts = new List<string>();

@@ -191,32 +191,6 @@ namespace Zenbenia.POS.Tests
             }
         }
 
-        [Fact]
-        public void F4InTheSkinListSavesOnce()
-        {
-            using (FrmConfig config = new FrmConfig())
-            {
-                config.Show();
-                Find<TextBox>(config, "txtURL").Text = "http://127.0.0.1:9";
-                Find<TabControl>(config, "tapServer").SelectedIndex = 2;
-                ComboBox skins = Find<ComboBox>(config, "comSkins");
-                skins.Focus();
-                string first = (string)skins.SelectedValue;
-                Dialogs.Press(config, Keys.Down);
-                string chosen = (string)skins.SelectedValue;
-                Assert.NotEqual(first, chosen);
-                Assert.Same(SkinRead.CreateInstance(chosen), SkinOption.Instance.SkinDefault);
-
-                using (Dialogs d = Dialogs.Answer(DialogResult.Yes, DialogResult.OK))
-                {
-                    Dialogs.Press(config, Keys.F4);
-                    Assert.Single(d.Texts.FindAll(t => t.Contains("确认保存配置?")));
-                }
-                Configuration.Initialize(new ConfigureParam());
-                Assert.Equal(chosen, SkinRead.DefaultSkin());
-            }
-        }
-
         private static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];

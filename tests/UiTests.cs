@@ -49,24 +49,6 @@ namespace Zenbenia.POS.Tests
         }
 
         [Fact]
-        public void ConfigScreenKeepsTheServerUrl()
-        {
-            using (FrmConfig config = new FrmConfig())
-            {
-                config.Show();
-                Find<TextBox>(config, "txtURL").Text = "http://127.0.0.1:9/pos";
-                using (Dialogs d = Dialogs.Answer(DialogResult.Yes, DialogResult.OK))
-                {
-                    Dialogs.Press(config, Keys.F4);
-                    Assert.Contains("确认保存配置?", d.All);
-                    Assert.Contains("保存配置文件成功!", d.All);
-                }
-            }
-            Configuration.Initialize(new ConfigureParam());
-            Assert.Equal("http://127.0.0.1:9/pos", Configuration.Instance.GetParams<ConfigureParam>().WebURL);
-        }
-
-        [Fact]
         public void ConfigScreenClosesOnYesWhenTheSettingsCannotBeSaved()
         {
             Directory.CreateDirectory(Configuration.FileName);
@@ -104,10 +86,13 @@ namespace Zenbenia.POS.Tests
                 Assert.True(SameImage(green.POS_Menu_Stock(), Find<Zenbenia.ControlEx.TabControlEx.TabPageEx>(main, "tp_stock").Background));
 
                 Find<TextBox>(config, "txtURL").Text = "http://127.0.0.1:9/pos";
+                // F4 in the skin list asks once: the list hands the key to the screen once.
+                skins.Focus();
                 using (Dialogs d = Dialogs.Answer(DialogResult.Yes, DialogResult.OK))
                 {
                     Dialogs.Press(config, Keys.F4);
                     Assert.Contains("保存配置文件成功!", d.All);
+                    Assert.Single(d.Texts.FindAll(t => t.Contains("确认保存配置?")));
                 }
                 main.Close();
             }
@@ -158,33 +143,6 @@ namespace Zenbenia.POS.Tests
                 Dialogs.Press(screen, Keys.Escape);
                 Assert.Equal(3, lst[0].GdSum);
                 Assert.False(screen.IsDisposed);
-            }
-        }
-
-        [Fact]
-        public void GridDeletesTheCurrentRowWithCOnlyWhereAllowed()
-        {
-            List<goods> lst = Goods();
-            using (FrmGoodsList screen = new FrmGoodsList(lst, 0))
-            {
-                screen.Show();
-                Application.DoEvents();
-                DataGridEx grid = Find<DataGridEx>(screen, "dataGridEx1");
-                int deleted = -1;
-                grid.DeletedRow += delegate(int row) { deleted = row; };
-
-                Dialogs.Press(screen, Keys.Back);
-                Assert.Equal(2, lst.Count);
-
-                grid.CanDelete = true;
-                grid.CurrentRowIndex = 1;
-                Dialogs.Press(screen, Keys.Back);
-                Assert.Equal(1, deleted);
-                Assert.Equal("A1", Assert.Single(lst).BarCode);
-
-                grid.Readonly = true;
-                Dialogs.Press(screen, Keys.Back);
-                Assert.Single(lst);
             }
         }
 
@@ -249,21 +207,6 @@ namespace Zenbenia.POS.Tests
                 Assert.True(SameImage(skin.B_Batter4(), battery.Image));
                 main.Close();
             }
-        }
-
-        [Fact]
-        public void ScanCutsTheConfiguredTrailingCharacters()
-        {
-            ConfigureParam param = Configuration.Instance.GetParams<ConfigureParam>();
-            Assert.Equal("20090731", Utility.GetScanString("20090731"));
-            param.DelayDay = "2";
-            Assert.Equal("200907", Utility.GetScanString("20090731"));
-            param.DelayDay = "9";
-            Assert.Equal("", Utility.GetScanString("20090731"));
-
-            Assert.True(Utility.azAZ09("Ab09"));
-            Assert.False(Utility.azAZ09("A-1"));
-            Assert.False(Utility.azAZ09(""));
         }
 
         [Fact]

@@ -35,37 +35,34 @@ namespace Zenbenia.ControlEx.ComHandler
             }
         }
 
-        /// <summary>Closes the GPRS link.</summary>
+        /// <summary>Closes the GPRS link; the stand-in's signal needs no closing.</summary>
         public void Destory()
         {
-            DeviceStandIn.GprsOpen = false;
         }
     }
 
     public static class PosModule
     {
+        /// <summary>Nothing to open: the stand-in's scanner is powered on by each screen.</summary>
         public static void HardWareInit()
         {
-            DeviceStandIn.HardwareOpen = true;
         }
 
         public static void HardWareDeInit()
         {
-            DeviceStandIn.HardwareOpen = false;
             DeviceStandIn.ScannerOn = false;
         }
     }
 
+    /// <summary>The printer port; the handheld stand-in has none, so there is nothing to open or free.</summary>
     public static class PrintModule
     {
         public static void PrinterComInit()
         {
-            DeviceStandIn.PrinterOpen = true;
         }
 
         public static void PrinterComFree()
         {
-            DeviceStandIn.PrinterOpen = false;
         }
     }
 }

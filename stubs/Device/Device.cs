@@ -1,12 +1,11 @@
-// Stand-in for the handheld's hardware (battery, GPRS modem, barcode scanner, printer port,
-// Windows CE taskbar). Two text files beside the program stand for the hardware:
+// Stand-in for the handheld's hardware: battery, GPRS signal and barcode scanner; the printer
+// port and the Windows CE taskbar have nothing to stand for here. Two text files beside the program:
 //   device.txt  power and signal, read at each poll, so a person can edit it while the program
 //               runs: "battery=<0-100 percent>", "ac=<1 on charger, 0 not>", "signal=<0 no link,
 //               1-5 GPRS level>"; written with battery=100, ac=0, signal=5 when missing.
 //   scan.txt    the scanner: each trigger press (F20) takes the first line off this file; no line
 //               left, or the scanner powered off, reads nothing. A PC keyboard has no F20 that
 //               Mono passes on, so F12 stands for the trigger button (TriggerKeyValue).
-// Printer port, taskbar, hardware and GPRS close calls only record their state.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,10 +15,6 @@ namespace Zenbenia.Device
     public static class DeviceStandIn
     {
         private static bool scannerOn;
-        private static bool printerOpen;
-        private static bool hardwareOpen;
-        private static bool taskbarVisible = true;
-        private static bool gprsOpen = true;
         // Last values read, kept when the file is missing a line or is being rewritten.
         private static int battery = 100;
         private static int ac = 0;
@@ -65,30 +60,6 @@ namespace Zenbenia.Device
         {
             get { return scannerOn; }
             set { scannerOn = value; }
-        }
-
-        public static bool PrinterOpen
-        {
-            get { return printerOpen; }
-            set { printerOpen = value; }
-        }
-
-        public static bool HardwareOpen
-        {
-            get { return hardwareOpen; }
-            set { hardwareOpen = value; }
-        }
-
-        public static bool TaskbarVisible
-        {
-            get { return taskbarVisible; }
-            set { taskbarVisible = value; }
-        }
-
-        public static bool GprsOpen
-        {
-            get { return gprsOpen; }
-            set { gprsOpen = value; }
         }
 
         /// <summary>One trigger press: the first line of scan.txt, taken off the file.</summary>

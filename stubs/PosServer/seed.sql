@@ -106,8 +106,6 @@ INSERT INTO pand_lines VALUES ('PD0001', 'A01', '6901001010001', '男式衬衫',
 INSERT INTO pand_lines VALUES ('PD0001', 'A01', '6902002030002', '女式连衣裙', 2);
 INSERT INTO pand_lines VALUES ('PD0001', 'A02', '6903003010002', '休闲裤', 5);
 
--- Other sections follow
-
 -- Update
 -- Each terminal's settings by its device name; '*' answers any terminal not listed
 CREATE TABLE terminals (terminal_id TEXT PRIMARY KEY, shop_id TEXT, is_login_check_update INTEGER);

@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 namespace System.Data.SqlServerCe
 {
     public enum DbInsertOptions { KeepCurrentPosition, PositionOnInsertedRow }
-    public enum RepairOption { DeleteCorruptedRows, RecoverCorruptedRows }
+    public enum RepairOption { RecoverCorruptedRows }
     [Flags]
     public enum ResultSetOptions { None = 0, Updatable = 1, Scrollable = 2 }
 
@@ -27,16 +27,6 @@ namespace System.Data.SqlServerCe
         public SqlCeConnection(string connectionString)
         {
             this.connectionString = connectionString;
-        }
-
-        public string ConnectionString
-        {
-            get { return connectionString; }
-        }
-
-        public ConnectionState State
-        {
-            get { return Inner == null ? ConnectionState.Closed : ConnectionState.Open; }
         }
 
         internal static string DataSource(string connectionString)
