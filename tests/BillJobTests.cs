@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -87,6 +88,73 @@ namespace Zenbenia.POS.Tests
                 });
                 Dialogs.Press(screen, Keys.F3);
                 Assert.True(Row(screen, "dgvOrder", "DB1001") >= 0);
+                d.Check();
+            }
+        }
+
+        [Fact]
+        public void StockInListEmptiedByTheLastAcceptIsQueriedAgain()
+        {
+            using (TestServer s = new TestServer())
+            using (Driver d = new Driver())
+            using (FrmStockIn screen = new FrmStockIn())
+            {
+                Connect(s);
+                d.On<FrmSearchCondition>(f =>
+                {
+                    Find<ComboBox>(f, "cmboxExSendStore").SelectedValue = "W02";
+                    Dialogs.Press(f, Keys.Enter);
+                });
+                Open(screen);
+                d.On<FrmStockInDtl>(f =>
+                {
+                    Dialogs.Press(f, Keys.Home);
+                    Dialogs.Press(f, Keys.F4);
+                });
+                // The bill is tapped, then opened with Enter: the keys come from the grid's cell box.
+                Dialogs.Tap(Grid(screen, "dgvOrder"), Grid(screen, "dgvOrder").GetCellBounds(0, 1));
+                Dialogs.Press(screen, Keys.Enter);
+                Assert.Equal(-1, Row(screen, "dgvOrder", "DB1002"));
+
+                // The emptied list's grid keeps the keys' focus: F3 queries again.
+                d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                Dialogs.Press(screen, Keys.F3);
+                Assert.True(Row(screen, "dgvOrder", "DB1001") >= 0);
+                d.Check();
+            }
+        }
+
+        [Fact]
+        public void StockInReceivedQuantityIsTappedAndTyped()
+        {
+            using (TestServer s = new TestServer())
+            using (Driver d = new Driver())
+            using (FrmStockIn screen = new FrmStockIn())
+            {
+                Connect(s);
+                d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                Open(screen);
+                string typed = null;
+                d.On<FrmStockInDtl>(f =>
+                {
+                    // 收货数 lies past the grid's right edge: a tap on the scroll bar brings it in.
+                    DataGridEx grid = Grid(f, "dataGridEx1");
+                    foreach (Control bar in grid.Controls)
+                        if (bar is HScrollBar)
+                            Dialogs.Tap(bar, new Rectangle(bar.Width - 40, 0, 20, bar.Height));
+                    Dialogs.Tap(grid, grid.GetCellBounds(1, 4));
+                    Dialogs.Type(f, "2");
+                    Dialogs.Press(f, Keys.Enter);
+                    // More than shipped (2): the screen refuses it and the line goes back to 0.
+                    Dialogs.Tap(grid, grid.GetCellBounds(2, 4));
+                    Dialogs.Type(f, "5");
+                    Dialogs.Press(f, Keys.Enter);
+                    typed = Qty(Lines(f), false);
+                    Dialogs.Press(f, Keys.Escape);
+                });
+                OpenBill(screen, "dgvOrder", "DB1001");
+                Assert.Contains("收货数量不能大于发货数量", d.All);
+                Assert.Equal("0,2,0", typed);
                 d.Check();
             }
         }

@@ -214,10 +214,21 @@ namespace Zenbenia.POS.Tests
                 sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[1].Nodes[0].Checked, f => Key(f, Keys.F4));
                 sc.Box("是否上传货架盘点单", DialogResult.Yes);
                 sc.Box("上传成功", DialogResult.OK);
+                // An uploaded shelf opens from 数据管理 to be looked at only.
+                List<string> viewed = new List<string>();
+                sc.On<FrmPandMenu>(f => Key(f, Keys.D2));
+                sc.On<frmPandManage>(f => Grid(f).VisibleRowCount == 2, f => Key(f, Keys.Enter));
+                sc.On<FrmPandOrderDetail>(f =>
+                {
+                    viewed.Add(Text(f, "txtShelf") + " " + Grid(f)[0, 0] + " " + Text(f, "labQuantity") + "/" + Text(f, "lblSkuQty") + " " + Grid(f).Readonly);
+                    Key(f, Keys.Escape);
+                });
+                sc.On<frmPandManage>(f => Key(f, Keys.Escape));
                 sc.On<FrmPandMenu>(f => Key(f, Keys.Escape));
                 sc.Run(menu);
 
                 Assert.True(sc.Failure == "", sc.Failure);
+                Assert.Equal(new string[] { "A09 6901001010001 2/1 True" }, viewed.ToArray());
                 Assert.False(menu.Visible);
                 Assert.Equal(0, new PandBLL().GetPandCount());
                 Assert.Equal("已上传", new PandBLL().query_pandData()[0].TranState);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -108,7 +109,13 @@ namespace Zenbenia.POS.Tests
         /// <summary>Taps control in its middle, as the stylus does.</summary>
         public static void Tap(Control control)
         {
-            int point = (control.Height / 2) << 16 | (control.Width / 2);
+            Tap(control, new Rectangle(Point.Empty, control.Size));
+        }
+
+        /// <summary>Taps control in the middle of an area of it (a grid's cell, say).</summary>
+        public static void Tap(Control control, Rectangle area)
+        {
+            int point = (area.Y + area.Height / 2) << 16 | (area.X + area.Width / 2);
             Post(control, 0x201, 1, point);
             Post(control, 0x202, 0, point);
             Application.DoEvents();
