@@ -1,5 +1,5 @@
-// Stand-in for the handheld's hardware: battery, GPRS signal and barcode scanner; the printer
-// port and the Windows CE taskbar have nothing to stand for here. Two text files beside the program:
+// Stand-in for the handheld's hardware: battery, GPRS signal and barcode scanner (the printer
+// port and the Windows CE taskbar need none here). Two text files beside the program stand for it:
 //   device.txt  power and signal, read at each poll, so a person can edit it while the program
 //               runs: "battery=<0-100 percent>", "ac=<1 on charger, 0 not>", "signal=<0 no link,
 //               1-5 GPRS level>"; written with battery=100, ac=0, signal=5 when missing.
