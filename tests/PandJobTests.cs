@@ -63,9 +63,10 @@ namespace Zenbenia.POS.Tests
             using (TestServer s = new TestServer())
             {
                 LogIn(s);
-                Scans("6901001010001", "6901001010001", "6902002030001", "A1001");
+                Scans("6901001010001", "6901001010001", "6902002030001", "A1001", "6901001010001");
                 Script sc = new Script();
                 List<string> reopened = new List<string>();
+                List<string> left = new List<string>();
                 sc.On<FrmPandMenu>(f => Key(f, Keys.D1));
                 // The first order of store 南京路店 is PD0002, limited to style A1001.
                 sc.On<FrmSearchPand>(f => Key(f, Keys.Enter));
@@ -100,7 +101,20 @@ namespace Zenbenia.POS.Tests
                 sc.On<FrmGoodsList>(f => Focused(f).Text == "1", f => Key(f, Keys.Enter));
                 sc.On<FrmGoodsList>(f => Text(f, "labSum") == "数量：1", f => Key(f, Keys.F4));
                 sc.Box("是否保存数据", DialogResult.Yes);
-                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "3", f => Key(f, Keys.Escape));
+                // C on the last of the two lines, C on the one left, then a moving key and a new scan.
+                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "3", f => Key(f, Keys.Back));
+                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "2", f =>
+                {
+                    left.Add(Join(new PandBLL().GetPandDetail("PD0002", "b01")));
+                    Key(f, Keys.Back);
+                });
+                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "0", f =>
+                {
+                    left.Add(Join(new PandBLL().GetPandDetail("PD0002", "b01")));
+                    Key(f, Keys.Up);
+                    Key(f, Keys.F20);
+                });
+                sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "1", f => Key(f, Keys.Escape));
                 sc.On<FrmpandShelf>(f => Grid(f).VisibleRowCount == 1, f => { Grid(f).Focus(); Key(f, Keys.Enter); });
                 sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") != "0", f =>
                 {
@@ -112,9 +126,10 @@ namespace Zenbenia.POS.Tests
                 sc.Run(new FrmPandMenu());
 
                 Assert.True(sc.Failure == "", sc.Failure);
-                Assert.Equal(new string[] { "3/2" }, reopened.ToArray());
+                Assert.Equal(new string[] { "6901001010001:2", "" }, left.ToArray());
+                Assert.Equal(new string[] { "1/1" }, reopened.ToArray());
                 List<tc_PandDt> lines = new PandBLL().GetPandDetail("PD0002", "b01");
-                Assert.Equal("6901001010001:2 6901001010002:1", Join(lines));
+                Assert.Equal("6901001010001:1", Join(lines));
             }
         }
 
