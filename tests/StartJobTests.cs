@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zenbenia.Business;
@@ -54,7 +53,7 @@ namespace Zenbenia.POS.Tests
         {
             FrmLogin login = new FrmLogin();
             login.Show();
-            WaitFor(() => false, 300);
+            Dialogs.WaitFor(() => false, 300);
             Find<Control>(login, "txtUserName").Focus();
             return login;
         }
@@ -98,7 +97,7 @@ namespace Zenbenia.POS.Tests
                 using (FrmLogin login = new FrmLogin())
                 {
                     login.Show();
-                    Assert.True(WaitFor(() => d != null && Login.IsInit(), 10000));
+                    Assert.True(Dialogs.WaitFor(() => d != null && Login.IsInit(), 10000));
                     d.Dispose();
                     watch.Dispose();
                     Assert.Contains("保存配置文件成功!", d.All);
@@ -194,19 +193,6 @@ namespace Zenbenia.POS.Tests
         private static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];
-        }
-
-        private static bool WaitFor(Func<bool> condition, int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zenbenia.Business;
@@ -184,26 +183,26 @@ namespace Zenbenia.POS.Tests
                 main.Show();
                 PictureBox battery = Find<PictureBox>(main, "picBatteries");
                 PictureBox signal = Find<PictureBox>(main, "picgprs");
-                Assert.True(WaitFor(() => SameImage(skin.B_Batter4(), battery.Image)));
-                Assert.True(WaitFor(() => SameImage(skin.B_Signal4(), signal.Image)));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Batter4(), battery.Image), 5000));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Signal4(), signal.Image), 5000));
 
                 WriteDevice(20, 0, 0);
-                Assert.True(WaitFor(() => SameImage(skin.B_Batter1(), battery.Image)));
-                Assert.True(WaitFor(() => SameImage(skin.B_Signal0(), signal.Image)));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Batter1(), battery.Image), 5000));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Signal0(), signal.Image), 5000));
 
                 // On battery more charge never shows fewer bars; signal level 2 shows one bar.
                 WriteDevice(60, 0, 2);
-                Assert.True(WaitFor(() => SameImage(skin.B_Batter3(), battery.Image)));
-                Assert.True(WaitFor(() => SameImage(skin.B_Signal1(), signal.Image)));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Batter3(), battery.Image), 5000));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Signal1(), signal.Image), 5000));
                 WriteDevice(40, 0, 2);
-                Assert.True(WaitFor(() => SameImage(skin.B_Batter2(), battery.Image)));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Batter2(), battery.Image), 5000));
 
                 // On the charger: the charging step, then charging finished once full.
                 WriteDevice(60, 1, 3);
-                Assert.True(WaitFor(() => SameImage(skin.B_Batter3(), battery.Image)));
-                Assert.True(WaitFor(() => SameImage(skin.B_Signal2(), signal.Image)));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Batter3(), battery.Image), 5000));
+                Assert.True(Dialogs.WaitFor(() => SameImage(skin.B_Signal2(), signal.Image), 5000));
                 WriteDevice(100, 1, 3);
-                Assert.True(WaitFor(() => d.All.Contains("充电完成!")));
+                Assert.True(Dialogs.WaitFor(() => d.All.Contains("充电完成!"), 5000));
                 Assert.True(SameImage(skin.B_Batter4(), battery.Image));
                 main.Close();
             }
@@ -292,19 +291,6 @@ namespace Zenbenia.POS.Tests
                     return inner;
             }
             return null;
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
 
         private static bool SameImage(Image expected, Image actual)

@@ -121,6 +121,20 @@ namespace Zenbenia.POS.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Runs the message loop until condition holds; false when milliseconds pass first.</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
         private static Control FocusedControl(Control parent)
         {
             foreach (Control c in parent.Controls)
