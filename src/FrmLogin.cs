@@ -26,7 +26,7 @@ namespace Zenbenia.POS
         private bool logining = false;
         /// <summary>
         /// False until startup in timer1_Tick finishes; until then the form cannot be closed by ESC
-        /// or the Close button, and no shutdown cleanup runs.
+        /// or the Close button.
         /// </summary>
         private bool initialized = false;
 
@@ -82,22 +82,20 @@ namespace Zenbenia.POS
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            // Hardware and network are released only if startup completed and set them up.
-            if (this.initialized)
+            // Hardware and the printer port opened in OnLoad are released on every close, also
+            // when startup did not complete.
+            AsyncExecute.Show("退出", string.Empty, exe =>
             {
-                AsyncExecute.Show("退出", string.Empty, exe =>
-                {
-                    exe.SetMessage("正在关闭网络连接...");
-                    GprsUtility.Instance.Destory();
+                exe.SetMessage("正在关闭网络连接...");
+                GprsUtility.Instance.Destory();
 
-                    exe.SetMessage("释放硬件控件...");
-                    PrintModule.PrinterComFree();
-                    PosModule.HardWareDeInit();
+                exe.SetMessage("释放硬件控件...");
+                PrintModule.PrinterComFree();
+                PosModule.HardWareDeInit();
 
-                    // Restores the cursor hidden in OnLoad.
-                    Cursor.Show();
-                }, null);
-            }
+                // Restores the cursor hidden in OnLoad.
+                Cursor.Show();
+            }, null);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -325,8 +323,8 @@ namespace Zenbenia.POS
                         
                         this.lblMsg.TextMessage = string.Empty;
 
-                        // Set only after every step above succeeds; it unlocks ESC, Close and the
-                        // shutdown cleanup. If an exception is caught below, it stays false.
+                        // Set only after every step above succeeds; it unlocks ESC and Close. If an
+                        // exception is caught below, it stays false.
                         this.initialized = true;
                     }
                 }
@@ -346,8 +344,11 @@ namespace Zenbenia.POS
             }
             catch (Exception ex)
             {
-                // Other startup errors are only logged and the login form stays open.
+                // Other startup errors are logged and shown, and the program closes, as setup is
+                // incomplete.
                 LogManage.Instance.WriterLogs("下载", ex);
+                MessageDialog.Instance.ShowErrorsDialog("系统提示", "系统初始化失败!\n" + ex.Message);
+                this.Close();
             }
         }
 

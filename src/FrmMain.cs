@@ -68,8 +68,8 @@ namespace Zenbenia.POS
 
             // These images came from the skin in RefreshForm. They are disposed here, so nothing
             // may redraw these controls after this point.
-            this.picBatteries.Dispose();
-            this.picgprs.Dispose();
+            this.picBatteries.Image.Dispose();
+            this.picgprs.Image.Dispose();
             this.tp_stock.Background.Dispose();
             this.tp_manager.Background.Dispose();
             this.tb_stock.Background.Dispose();

@@ -112,6 +112,28 @@ namespace Zenbenia.POS.Tests
         }
 
         [Fact]
+        public void StartThatFailsSaysSoAndCloses()
+        {
+            // Without its schema file the program can't make a new pos.sdf.
+            string schema = Path.Combine(Path.GetDirectoryName(DbFile), "schema.sql");
+            File.Move(schema, schema + ".away");
+            try
+            {
+                using (Dialogs d = Dialogs.Answer())
+                using (FrmLogin login = new FrmLogin())
+                {
+                    login.Show();
+                    Assert.True(Dialogs.WaitFor(() => login.IsDisposed, 5000));
+                    Assert.Contains("系统初始化失败!", d.All);
+                }
+            }
+            finally
+            {
+                File.Move(schema + ".away", schema);
+            }
+        }
+
+        [Fact]
         public void LogInWithKeysReachesTheMainMenu()
         {
             using (TestServer s = new TestServer())

@@ -669,13 +669,14 @@ namespace Zenbenia.POS.Configure
                         // The backup name gets the day's date appended, so a second repair on the
                         // same day overwrites that day's copy because of overwrite = true.
                         File.Copy(forDBFilePath, backDBFilePath + @"\pos.sdf" + DateTime.Now.ToString("yyyyMMdd"), true);
-                        SqlCeEngine engine = new SqlCeEngine(dal.GetConnectionString());//连接
-
-                        // Repair rewrites the file behind the connection string; the copy made
-                        // just above is the only way back if recovering corrupted rows loses data.
-                        // A failure here, in the copy or in CreateDirectory all land in the catch
-                        // below and show the same failure message.
-                        engine.Repair(null, RepairOption.RecoverCorruptedRows);//修复
+                        using (SqlCeEngine engine = new SqlCeEngine(dal.GetConnectionString()))//连接
+                        {
+                            // Repair rewrites the file behind the connection string; the copy made
+                            // just above is the only way back if recovering corrupted rows loses data.
+                            // A failure here, in the copy or in CreateDirectory all land in the catch
+                            // below and show the same failure message.
+                            engine.Repair(null, RepairOption.RecoverCorruptedRows);//修复
+                        }
                         MessageDialog.Instance.ShowInfoDialog("系统提示", "数据库修复成功。");
                     }
                     else
