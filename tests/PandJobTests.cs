@@ -139,9 +139,18 @@ namespace Zenbenia.POS.Tests
             using (TestServer s = new TestServer())
             {
                 LogIn(s);
-                Scans("6903003010002");
+                Scans("A02", "6903003010002");
                 Script sc = new Script();
                 List<string> seen = new List<string>();
+                // A new shelf can't be one the order already has, scanned either.
+                sc.On<FrmpandShelf>(f => Grid(f).VisibleRowCount == 2, f => Key(f, Keys.F3));
+                sc.On<FrmPandOrderDetail>(f =>
+                {
+                    Find<TextBox>(f, "txtShelf").Focus();
+                    Key(f, Keys.F20);
+                });
+                sc.Box("该货架已经存在", DialogResult.OK);
+                sc.On<FrmPandOrderDetail>(f => Key(f, Keys.Escape));
                 sc.On<FrmpandShelf>(f => Grid(f).VisibleRowCount == 2, f =>
                 {
                     seen.Add(Shelves(f));
@@ -151,9 +160,21 @@ namespace Zenbenia.POS.Tests
                 // A01 comes down from the server; one more scan keeps it on the device.
                 sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "5", f => Key(f, Keys.F20));
                 sc.On<FrmPandOrderDetail>(f => Text(f, "labQuantity") == "6", f => Key(f, Keys.Escape));
+                // Another device took A02 off the server first: the delete fails and the row stays.
+                List<tc_PandDt> a02 = new PandBLL().Online_GetPandOrderDt("PD0001").FindAll(d => d.Shelf == "A02");
                 sc.On<FrmpandShelf>(f =>
                 {
                     seen.Add(Shelves(f));
+                    new PandBLL().Online_DeletePandBox("PD0001", "A02");
+                    Grid(f).CurrentRowIndex = 1;
+                    Key(f, Keys.Back);
+                });
+                sc.Box("是否删除服务器上A02货架的盘点单数据", DialogResult.Yes);
+                sc.Box("删除失败", DialogResult.OK);
+                sc.On<FrmpandShelf>(f =>
+                {
+                    seen.Add(Shelves(f));
+                    Assert.True(new PandBLL().Online_InsertPand(a02, "S01"));
                     Grid(f).CurrentRowIndex = 1;
                     Key(f, Keys.Back);
                 });
@@ -163,7 +184,7 @@ namespace Zenbenia.POS.Tests
                 sc.Run(new FrmpandShelf(Order("PD0001")));
 
                 Assert.True(sc.Failure == "", sc.Failure);
-                Assert.Equal(new string[] { "A01 服务器, A02 服务器", "A01 未上传, A02 服务器", "A01 未上传" }, seen.ToArray());
+                Assert.Equal(new string[] { "A01 服务器, A02 服务器", "A01 未上传, A02 服务器", "A01 未上传, A02 服务器", "A01 未上传" }, seen.ToArray());
                 Assert.Equal("6901001010001:3 6902002030002:2 6903003010002:1", Join(new PandBLL().GetPandDetail("PD0001", "A01")));
                 Assert.Single(new PandBLL().Online_GetBoxByMasterId("PD0001"));
             }
@@ -207,6 +228,14 @@ namespace Zenbenia.POS.Tests
                 LogIn(s);
                 Counted("PD0001", "A09", "6901001010001", 2);
                 Counted("PD0002", "C01", "6901001010002", 4);
+                // An order the server doesn't know, so its shelf is refused.
+                tc_Pand unknown = Order("PD0002");
+                unknown.Refno = "PD9999";
+                Counted(unknown, "Z01", "6901001010002", 1);
+                // A shelf sent earlier, of more lines than the screen adds up itself.
+                Counted("PD0001", "A10", "6901001010001", 1);
+                Zenbenia.DAL.DalFactory.SqlCeDAL().Execute("insert into tc_PandDt (ref_no, shelf, sku, pname, qty) with recursive n(i) as (select 1 union all select i + 1 from n where i < 500) select 'PD0001', 'A10', '69' || i, 'n', 1 from n");
+                new PandBLL().UpdateUpPand("PD0001", "A10");
                 Script sc = new Script();
                 FrmPandMenu menu = new FrmPandMenu();
                 sc.On<FrmPandMenu>(f => Key(f, Keys.Escape));
@@ -220,7 +249,24 @@ namespace Zenbenia.POS.Tests
                     tree.SelectedNode = tree.Nodes[0];
                     Key(f, Keys.Enter);
                 });
+                // A09 goes up, Z01 is refused: a failure, and the form stays for another try.
                 sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[0].Nodes[0].Checked, f =>
+                {
+                    TreeView tree = Find<TreeView>(f, "tvPand");
+                    tree.SelectedNode = tree.Nodes[2].Nodes[0];
+                    Key(f, Keys.Enter);
+                });
+                sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[2].Nodes[0].Checked, f => Key(f, Keys.F4));
+                sc.Box("是否上传货架盘点单", DialogResult.Yes);
+                sc.Box("上传失败", DialogResult.OK);
+                sc.On<frmPandUpLoadCondition>(f =>
+                {
+                    TreeView tree = Find<TreeView>(f, "tvPand");
+                    tree.SelectedNode = tree.Nodes[2].Nodes[0];
+                    Key(f, Keys.Enter);
+                    new PandBLL().DeletePand("PD9999", "Z01");
+                });
+                sc.On<frmPandUpLoadCondition>(f => !Find<TreeView>(f, "tvPand").Nodes[2].Nodes[0].Checked, f =>
                 {
                     TreeView tree = Find<TreeView>(f, "tvPand");
                     tree.SelectedNode = tree.Nodes[1].Nodes[0];
@@ -232,18 +278,22 @@ namespace Zenbenia.POS.Tests
                 // An uploaded shelf opens from 数据管理 to be looked at only.
                 List<string> viewed = new List<string>();
                 sc.On<FrmPandMenu>(f => Key(f, Keys.D2));
-                sc.On<frmPandManage>(f => Grid(f).VisibleRowCount == 2, f => Key(f, Keys.Enter));
-                sc.On<FrmPandOrderDetail>(f =>
+                Action<FrmPandOrderDetail> view = f =>
                 {
                     viewed.Add(Text(f, "txtShelf") + " " + Grid(f)[0, 0] + " " + Text(f, "labQuantity") + "/" + Text(f, "lblSkuQty") + " " + Grid(f).Readonly);
                     Key(f, Keys.Escape);
-                });
+                };
+                sc.On<frmPandManage>(f => Grid(f).VisibleRowCount == 3, f => Key(f, Keys.Enter));
+                sc.On<FrmPandOrderDetail>(view);
+                sc.On<frmPandManage>(f => { Grid(f).Focus(); Key(f, Keys.Down); });
+                sc.On<frmPandManage>(f => Grid(f).CurrentRowIndex == 1, f => Key(f, Keys.Enter));
+                sc.On<FrmPandOrderDetail>(view);
                 sc.On<frmPandManage>(f => Key(f, Keys.Escape));
                 sc.On<FrmPandMenu>(f => Key(f, Keys.Escape));
                 sc.Run(menu);
 
                 Assert.True(sc.Failure == "", sc.Failure);
-                Assert.Equal(new string[] { "A09 6901001010001 2/1 True" }, viewed.ToArray());
+                Assert.Equal(new string[] { "A09 6901001010001 2/1 True", "A10 6901001010001 501/501 True" }, viewed.ToArray());
                 Assert.False(menu.Visible);
                 Assert.Equal(0, new PandBLL().GetPandCount());
                 Assert.Equal("已上传", new PandBLL().query_pandData()[0].TranState);
@@ -320,8 +370,13 @@ namespace Zenbenia.POS.Tests
         /// <summary>A shelf counted on the device: its header and one line.</summary>
         private static void Counted(string refNo, string shelf, string sku, int qty)
         {
-            Assert.Equal(1, new PandBLL().InsertPand(Order(refNo), shelf));
-            Zenbenia.DAL.DalFactory.SqlCeDAL().Execute("insert into tc_PandDt (ref_no, shelf, sku, pname, qty) values (@p0, @p1, @p2, 'n', @p3)", refNo, shelf, sku, qty);
+            Counted(Order(refNo), shelf, sku, qty);
+        }
+
+        private static void Counted(tc_Pand order, string shelf, string sku, int qty)
+        {
+            Assert.Equal(1, new PandBLL().InsertPand(order, shelf));
+            Zenbenia.DAL.DalFactory.SqlCeDAL().Execute("insert into tc_PandDt (ref_no, shelf, sku, pname, qty) values (@p0, @p1, @p2, 'n', @p3)", order.Refno, shelf, sku, qty);
         }
 
         private static tc_Pand Order(string refNo)

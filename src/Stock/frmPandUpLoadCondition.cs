@@ -323,18 +323,22 @@ namespace Zenbenia.POS.Stock
                        {
                            pandBll.UpdateUpPand((lstTreeNode[i].Tag).ToString(), lstTreeNode[i].Text);
                        }
+                       else
+                       {
+                           throw new Exception();
+                       }
                     }
                 }
                 catch
                 {
-                    // Any error from any shelf aborts the remaining shelves and is rethrown with a
-                    // single message for AsyncExecute to handle.
+                    // Any error from any shelf, or a shelf the server refuses, aborts the remaining
+                    // shelves and is rethrown with a single message for AsyncExecute to handle.
+                    flg = false;
                     throw new Exception("上传失败，单据有问题或网络出现故障！");
                 }
                 
             }, null, false, true);
-            // flg holds only the result of the last shelf processed. An earlier failed shelf
-            // followed by a successful one still shows success and closes the form.
+            // flg is true only when every shelf was accepted: any failure has cleared it above.
             if (flg)
             {
                 MessageBox.Show("上传成功！", "上传提示", MessageBoxButtons.OK, MessageBoxIcon.Information,

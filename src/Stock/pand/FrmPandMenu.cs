@@ -131,9 +131,9 @@ namespace Zenbenia.POS.Stock.pand
         /// </summary>
         private void ShowPrint()
         {
-            // Unlike the other screens, this form is not disposed once its dialog closes.
             frmPandManage frm = new frmPandManage();
             frm.ShowDialog();
+            frm.Dispose();
         }
         #endregion
         #region 菜单按钮事件

@@ -56,14 +56,14 @@ namespace Zenbenia.POS.Stock.pand
         protected override void HScan()
         {
             // A scan fills whichever box is active: while the shelf is still open the scan becomes
-            // the shelf and focus moves on to the barcode; otherwise it counts a barcode.
+            // the shelf and focus moves on to the barcode, so the shelf box's lost-focus check
+            // rejects a shelf already listed or locks it; otherwise it counts a barcode.
             if (txtShelf.Focused == true && txtShelf.ReadOnly == false)
             {
                 string barcode = Utility.GetScanString(POS_ScanBarcode());
                 if (string.IsNullOrEmpty(barcode)) return;
                 #region MyRegion
                 txtShelf.Text = barcode;
-                txtShelf.ReadOnly = true;
                 txtbarcode.Focus();
                 #endregion
             }
@@ -455,6 +455,7 @@ namespace Zenbenia.POS.Stock.pand
         public SqlCeResultSet InsertPandByResultSet(string refno, string shelf, bool delflg)
         {
             StringBuilder sb = new StringBuilder();
+            SqlCeResultSet rset = null;
             try
             {
                 //创建Xml文件
@@ -472,7 +473,7 @@ namespace Zenbenia.POS.Stock.pand
                     _da.ExecuteNonQuery(upd10,false);
                     _da.ExecuteNonQuery(upd20,false);
                 }
-                SqlCeResultSet rset = _da.ExecuteResultSet(string.Format("select ref_no,shelf,sku, pname,qty from tc_PandDt where ref_no ='{0}' and shelf = '{1}'", SqlText(refno), SqlText(shelf)));
+                rset = _da.ExecuteResultSet(string.Format("select ref_no,shelf,sku, pname,qty from tc_PandDt where ref_no ='{0}' and shelf = '{1}'", SqlText(refno), SqlText(shelf)));
                 foreach (XmlNode xn in xnlt)
                 {
                     SqlCeUpdatableRecord record = rset.CreateRecord();
@@ -489,6 +490,10 @@ namespace Zenbenia.POS.Stock.pand
             }
             catch (Exception ex)
             {
+                if (rset != null)
+                {
+                    rset.Close();
+                }
                 Zenbenia.DAL.LogManage.Instance.WriterLogs(" 用ResultSet 实时保存", ex);
                 // Any failure, network or parse, is logged and turned into one message telling the
                 // user to retry later.
@@ -511,8 +516,8 @@ namespace Zenbenia.POS.Stock.pand
                     return;
                 }
                 PandBLL bll = new PandBLL();
-                // Failures here are swallowed, and the flag stays false so the next change tries
-                // the write again.
+                // A failure is reported, and the flag stays false so the next change tries the
+                // write again.
                 if (bll.InsertPand(this._pandOrder, txtShelf.Text) > 0)
                 {
                     this._ModifyFig = true;
@@ -520,7 +525,7 @@ namespace Zenbenia.POS.Stock.pand
             }
             catch
             {
-
+                MessageDialog.Instance.ShowErrorsDialog("系统提示", "保存失败。");
             }
         }
         #endregion
@@ -583,6 +588,7 @@ namespace Zenbenia.POS.Stock.pand
             //
             InitializeComponent();
             base.POS_ScanPowerOn();
+            _pandOrder = pandOrder;
             lblOrderNO.Text = pandOrder.Refno;
             lblScaner.Text = pandOrder.Biller;
             txtShelf.Text = pandOrder.Shelf;

@@ -191,6 +191,9 @@ namespace Zenbenia.POS.Stock.pand
                 // refused here.
                 if (string.IsNullOrEmpty(shelf) && string.IsNullOrEmpty(sku))
                 {
+                    this.bindingSourceEx1.ResetBindings(true);
+                    this.labQuantity.Text = this._total.ToString();
+                    this.lblshelfCount.Text = this._shelfCount.ToString();
                     MessageDialog.Instance.ShowInfoDialog("系统提示", "请输入货架或者条码。");
                     return;
                 }
@@ -231,7 +234,7 @@ namespace Zenbenia.POS.Stock.pand
 
                             if (i < pandDtlst.Count - 1)
                             {
-                                if (shelf != pandDtlst[i + 1].Shelf)
+                                if (pandDtlst[i].Shelf != pandDtlst[i + 1].Shelf)
                                 {
                                     pandDt3 = new tc_PandDt();
                                     // Subtotal rows put their label text in the Qty column, so Qty
@@ -245,9 +248,10 @@ namespace Zenbenia.POS.Stock.pand
                             }
                         }
                     }
-                    // This closes the last group with its subtotal. When no row was kept nothing
-                    // is added, so the screen shows 0 shelves and 0 quantity.
-                    if (this._lst.Count > 0)
+                    // This closes the last group with its subtotal, unless the last kept row has
+                    // one already. When no row was kept nothing is added, so the screen shows 0
+                    // shelves and 0 quantity.
+                    if (this._lst.Count > 0 && !this._lst[this._lst.Count - 1].Qty.StartsWith("小计:"))
                     {
                         pandDt3 = new tc_PandDt();
                         pandDt3.Qty = "小计:" + sum.ToString();

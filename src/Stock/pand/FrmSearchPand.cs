@@ -102,6 +102,7 @@ namespace Zenbenia.POS.Stock.pand
             this.dateTimeEnd.Size = new System.Drawing.Size(90, 22);
             this.dateTimeEnd.TabIndex = 18;
             this.dateTimeEnd.Value = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+            this.dateTimeEnd.ValueChanged += new System.EventHandler(this.datetime_valuechange);
             // 
             // dateTimeBegin
             // 
@@ -115,6 +116,7 @@ namespace Zenbenia.POS.Stock.pand
             this.dateTimeBegin.Size = new System.Drawing.Size(91, 22);
             this.dateTimeBegin.TabIndex = 18;
             this.dateTimeBegin.Value = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+            this.dateTimeBegin.ValueChanged += new System.EventHandler(this.datetime_valuechange);
             // 
             // lbnCancel
             // 

@@ -278,6 +278,7 @@ namespace Zenbenia.POS.Stock.pand
                                             this._shelflst[this.dataGridEx1.CurrentRowIndex].Remark = this._state;
                                             this._shelflst.RemoveAt(j);
                                             this.bindingSourceEx1.ResetBindings(true);
+                                            this.lblShelfQty.Text = this._shelflst.Count.ToString();
                                         }
                                         frmOrderDetail.Dispose();
                                 }
@@ -437,12 +438,15 @@ namespace Zenbenia.POS.Stock.pand
 
                         }, null, false, true);
 
-                        // If the server delete fails, nothing is removed, yet "删除成功" is still
-                        // shown below.
+                        // If the server delete fails, nothing is removed and "删除失败" is shown.
                         if (flg)
                         {
                             this._shelflst.RemoveAt(this.dataGridEx1.CurrentRowIndex);
                             this.bindingSourceEx1.ResetBindings(true);
+                        }
+                        else
+                        {
+                            MessageDialog.Instance.ShowErrorsDialog("系统提示", "删除失败。"); return;
                         }
                     }
                     //枪端
