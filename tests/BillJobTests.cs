@@ -200,7 +200,93 @@ namespace Zenbenia.POS.Tests
                 List<tc_transferDt> lines = new OnlineQuery().GetBillDtById("DC3001", "TBusTransfer");
                 Assert.Throws<WebException>(delegate { new OnlineQuery().UpdateBill(lines, "DC3001", 2, "TBusTransfer", "", DateTime.Today); });
                 Assert.Equal(0, new LocalQuery().GetTctransferCount("DC3001"));
+
+                // A posted bill shows the day it was posted (DC3004: three days ago).
+                DateTime shown = DateTime.MinValue;
+                d.On<FrmSearchCondition>(f =>
+                {
+                    Find<ComboBox>(f, "cbxStatus").SelectedIndex = 1;
+                    Dialogs.Press(f, Keys.Enter);
+                });
+                d.On<FrmTransferOutDt2>(f =>
+                {
+                    shown = Find<DateTimePicker>(f, "daTimeEx").Value;
+                    Dialogs.Press(f, Keys.Escape);
+                });
+                Dialogs.Press(screen, Keys.F3);
+                OpenBill(screen, "dgOut", "DC3004");
+                Assert.Equal(DateTime.Today.AddDays(-3), shown.Date);
                 d.Check();
+            }
+        }
+
+        [Fact]
+        public void StockOutMergedBillsArePickedTogetherAndPostedEachOnItsOwn()
+        {
+            SysParm.IsMerge = true;
+            try
+            {
+                using (TestServer s = new TestServer())
+                using (Driver d = new Driver())
+                using (FrmTransferOut screen = new FrmTransferOut())
+                {
+                    Connect(s);
+                    // The first query is cancelled: a tap on the empty list does nothing.
+                    d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Escape));
+                    Open(screen);
+                    Dialogs.Tap(Grid(screen, "dgOut"));
+                    // DC3003 is picked, and a new query starts afresh: DC3001 and DC3005 (both to W01).
+                    d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                    Dialogs.Press(screen, Keys.F3);
+                    Merge(screen, "DC3003");
+                    d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                    Dialogs.Press(screen, Keys.F3);
+                    Merge(screen, "DC3001");
+                    Merge(screen, "DC3005");
+                    int count = 0;
+                    DateTime date = DateTime.MinValue;
+                    d.On<FrmTransferOutDt2>(f =>
+                    {
+                        count = Lines(f).Count;
+                        date = Find<DateTimePicker>(f, "daTimeEx").Value;
+                        Dialogs.Press(f, Keys.Home);
+                        Dialogs.Press(f, Keys.F4);
+                    });
+                    Dialogs.Press(screen, Keys.F4);
+                    Assert.Equal(4, count);
+                    // The stores' month close is not known here: the date is today.
+                    Assert.Equal(DateTime.Today, date.Date);
+                    Assert.Contains("上传完毕", d.All);
+                    Assert.Equal("4,3,2", Qty(new OnlineQuery().GetBillDtById("DC3001", "TBusTransfer"), true));
+                    Assert.Equal("2,1", Qty(new OnlineQuery().GetBillDtById("DC3005", "TBusTransfer"), true));
+                    d.Check();
+                }
+            }
+            finally
+            {
+                SysParm.IsMerge = false;
+            }
+        }
+
+        [Fact]
+        public void StockOutQueryBoxStartsWithAllSuppliers()
+        {
+            using (TestServer s = new TestServer())
+            using (Dialogs.Answer())
+            {
+                Connect(s);
+                using (FrmStockOutSearchCondition f = new FrmStockOutSearchCondition())
+                {
+                    f.Show();
+                    Assert.Equal("$ALL", f.Provide);
+                }
+                // No server: the supplier list comes back empty and the box still opens.
+                s.Dispose();
+                using (FrmStockOutSearchCondition f = new FrmStockOutSearchCondition())
+                {
+                    f.Show();
+                    Assert.Equal("$ALL", f.Provide);
+                }
             }
         }
 
@@ -311,7 +397,12 @@ namespace Zenbenia.POS.Tests
                 Connect(s);
                 Scan("6902002030001", "6902002030001", "6902002030001", "6901001010001");
                 d.On<FrmSaleSearchCon>(f => Dialogs.Press(f, Keys.Enter));
-                d.On<FrmSaleReturn>(f => OpenBill(f, "dgOut", "XT5001"));
+                d.On<FrmSaleReturn>(f =>
+                {
+                    // Every supplier's returns are listed (XT5002 is P02's).
+                    Assert.True(Row(f, "dgOut", "XT5002") >= 0);
+                    OpenBill(f, "dgOut", "XT5001");
+                });
                 d.On<FrmSaleReturnDt>(f =>
                 {
                     for (int i = 0; i < 3; i++)
@@ -368,6 +459,12 @@ namespace Zenbenia.POS.Tests
             Grid(screen, grid).CurrentRowIndex = row;
             Grid(screen, grid).Focus();
             Dialogs.Press(screen, Keys.Enter);
+        }
+
+        /// <summary>Taps the bill's merge cell.</summary>
+        private static void Merge(Form screen, string refNo)
+        {
+            Dialogs.Tap(Grid(screen, "dgOut"), Grid(screen, "dgOut").GetCellBounds(Row(screen, "dgOut", refNo), 0));
         }
 
         private static int Row(Form screen, string grid, string refNo)

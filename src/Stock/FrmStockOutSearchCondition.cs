@@ -140,6 +140,10 @@ namespace Zenbenia.POS.Stock
                 {
                     storeList = Onlinebll.GetProvideByUser(Zenbenia.Business.Login.UserID);
                 });
+            Zenbenia.Entity.tc_store store = new Zenbenia.Entity.tc_store();
+            store.Storename = "所有供应商";
+            store.StoreID = "$ALL";
+            storeList.Insert(0, store);
             storeList.Sort(delegate(Zenbenia.Entity.tc_store v1, Zenbenia.Entity.tc_store v2)
             {
                 return Comparer<string>.Default.Compare(v1.Storename, v2.Storename);
@@ -156,8 +160,7 @@ namespace Zenbenia.POS.Stock
             this.cmboxExSendStore.SelectedIndex = this.GetCmBoxSpecalItemIndex(this.cmboxExSendStore);
             this.cmboxExReciveStore.SetValueByEntity<Zenbenia.Entity.tc_store>(GetOnlineShopID(1), "Storename", "StoreID");
             this.cmboxExReciveStore.SelectedIndex = this.GetCmBoxSpecalItemIndex(this.cmboxExReciveStore);
-            // No "all" entry is added to the supplier list, so this selects a supplier whose name
-            // contains "所有" if one exists, otherwise the first item.
+            // The supplier list has its own "all" entry (所有供应商), found the same way.
             this.cmboxExProvide.SetValueByEntity<Zenbenia.Entity.tc_store>(GetOnlineProvide(), "Storename", "StoreID");
             this.cmboxExProvide.SelectedIndex = this.GetCmBoxSpecalItemIndex(this.cmboxExProvide);
         }

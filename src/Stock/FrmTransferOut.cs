@@ -47,7 +47,7 @@ namespace Zenbenia.POS.Stock
         public FrmTransferOut()
         {
             InitializeComponent();
-            // With merging turned off, the F4 caption is cleared and the merge column is kept at
+            // With merging turned off, the F4 caption is cleared and the merge column is narrowed to
             // zero width, so only the click handler's IsMerge check stops selection.
             if (!SysParm.IsMerge)
             {
@@ -158,9 +158,9 @@ namespace Zenbenia.POS.Stock
         /// </summary>
         private void dgOut_Click(object sender, EventArgs e)
         {
-            // Only clicks on column 0, the merge column, toggle selection; clicks on other columns
-            // do nothing here.
-            if (dgOut.CurrentCell.ColumnNumber == 0)
+            // Only clicks on column 0, the merge column, of a current row toggle selection; clicks
+            // on other columns or on an empty list do nothing here.
+            if (dgOut.CurrentCell.ColumnNumber == 0 && dgOut.CurrentRowIndex > -1 && dgOut.CurrentRowIndex < _listBind.Count)
             {
                 if (!SysParm.IsMerge) return;
                 int index = dgOut.CurrentRowIndex;
@@ -170,8 +170,7 @@ namespace Zenbenia.POS.Stock
                 {
                     _listBind[index].Merge = "";
                     int n = 0;
-                    // Bills are matched by Ref_no, not by reference, so a bill selected before a
-                    // reload is still found here if its Ref_no appears again.
+                    // Bills are matched by Ref_no, not by reference.
                     n = _listMerge.FindIndex(delegate(tc_transfer value) { return value.Ref_no == _listBind[index].Ref_no; });
                     if (n >= 0)
                     {
@@ -224,6 +223,7 @@ namespace Zenbenia.POS.Stock
                     // share one destination and one bill type.
                     FrmTransferOutDt2 frm = new FrmTransferOutDt2(_listMerge);
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
         }
@@ -258,10 +258,11 @@ namespace Zenbenia.POS.Stock
             // 显示详细
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                // Clears the merge locks for the new query, but _listMerge and the Merge marks on
-                // earlier bills are left as they are.
+                // Clears the merge locks and the bills picked for merging: the new list starts with
+                // none marked.
                 _Dest = string.Empty;
                 _BillType = string.Empty;
+                _listMerge.Clear();
                 // 记账状态
                 switch (frm.SheetState)
                 {
@@ -298,10 +299,8 @@ namespace Zenbenia.POS.Stock
                         _listBind = online.DownLoadSheet(dt1, dt2, sendStore, reciveStore, provide, _isFinished, true, Login.UserID);
                     }, delegate()
                         {
-                            // Sort key is Orig first; only when two bills share BillType and
-                            // BillTypeNew do Dest and then Ref_no order them. Ties on type alone
-                            // still fall back to Orig.
-                            _listBind.Sort(delegate(tc_transfer v1, tc_transfer v2) { return v1.BillType.CompareTo(v2.BillType) == 0 ? (v1.BillTypeNew.CompareTo(v2.BillTypeNew) == 0 ? (v1.Dest.CompareTo(v2.Dest) == 0 ? (v1.Ref_no.CompareTo(v2.Ref_no)) : v1.Dest.CompareTo(v2.Dest)) : v1.Orig.CompareTo(v2.Orig)) : v1.Orig.CompareTo(v2.Orig); });
+                            // Sorted by BillType, then BillTypeNew, then Dest, then Ref_no.
+                            _listBind.Sort(delegate(tc_transfer v1, tc_transfer v2) { return v1.BillType.CompareTo(v2.BillType) == 0 ? (v1.BillTypeNew.CompareTo(v2.BillTypeNew) == 0 ? (v1.Dest.CompareTo(v2.Dest) == 0 ? (v1.Ref_no.CompareTo(v2.Ref_no)) : v1.Dest.CompareTo(v2.Dest)) : v1.BillTypeNew.CompareTo(v2.BillTypeNew)) : v1.BillType.CompareTo(v2.BillType); });
                             bindingSourceEx.DataSource = _listBind;
                             bindingSourceEx.ResetBindings(true);
                         }, false, true, 1f);
@@ -329,6 +328,7 @@ namespace Zenbenia.POS.Stock
                 {
                     Zenbenia.POS.Stock.FrmTransferOutDt2 frm = new Zenbenia.POS.Stock.FrmTransferOutDt2(_listMerge);
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
         }
@@ -505,7 +505,7 @@ namespace Zenbenia.POS.Stock
             this.dataGridTextBoxColumn10.HeaderText = "合并";
             this.dataGridTextBoxColumn10.MappingName = "Merge";
             this.dataGridTextBoxColumn10.NullText = "";
-            this.dataGridTextBoxColumn10.Width = 0;
+            this.dataGridTextBoxColumn10.Width = 35;
             // 
             // dataGridTextBoxColumn6
             // 

@@ -64,7 +64,8 @@ namespace Zenbenia.POS.Stock
         bool _isBox = false;
         tc_transfer.BillState _BillState;
         List<string> listMothDate = new List<string>();
-        DateTime dateTimeBeg = DateTime.Now;
+        // With no month close known the window starts today: the picker takes the day after this.
+        DateTime dateTimeBeg = DateTime.Today.AddDays(-1);
         DateTime dateTimeEnd = DateTime.Now;
         bool _isUseSkuout = false;
         bool _isLocalquery = false;
@@ -728,14 +729,13 @@ namespace Zenbenia.POS.Stock
             if (int.Parse(dataGridEx1[rowIndex, 3].ToString()) > int.Parse(dataGridEx1[rowIndex, 2].ToString()))
             {
                 MessageDialog.Instance.ShowInfoDialog("系统提示", "发货数量不能大于调拨数量");
-                // The reset writes to the current row rather than rowIndex; this assumes the
-                // edited row is still current.
-                dataGridEx1[dataGridEx1.CurrentCell.RowNumber, 3] = 0;
+                // The reset writes to the edited row, which need not be current any more.
+                dataGridEx1[rowIndex, 3] = 0;
             }
             if (int.Parse(dataGridEx1[rowIndex, 3].ToString()) < 0)
             {
                 MessageDialog.Instance.ShowInfoDialog("系统提示", "发货数量不能小于0");
-                dataGridEx1[dataGridEx1.CurrentCell.RowNumber, 3] = 0;
+                dataGridEx1[rowIndex, 3] = 0;
             }
             lblBarcade.Text = _list[rowIndex].Sku;
             lblQty.Text = _list[rowIndex].Qty.ToString() + "/" + _list[rowIndex].Sendqty.ToString();
@@ -1057,7 +1057,28 @@ namespace Zenbenia.POS.Stock
                     local.DeleteTctransfer(_ref_no);
                 }
 
-                isUp = online.UpdateBill(tranDtList, _ref_no, opType, _billTable, remark, datIn);
+                if (_listMerge.Count > 0)
+                {
+                    // Merged lines go up bill by bill: each bill's line takes what was picked of
+                    // its Sku up to its own quantity, in the order the bills were picked. The
+                    // remark box shows the first bill's remark; the others keep theirs.
+                    isUp = true;
+                    foreach (tc_transfer tc in _listMerge)
+                    {
+                        List<tc_transferDt> lines = online.GetBillDtById(tc.Ref_no, tc.BillTable);
+                        foreach (tc_transferDt dt in lines)
+                        {
+                            tc_transferDt picked = tranDtList.Find(delegate(tc_transferDt value) { return value.Sku == dt.Sku; });
+                            dt.Sendqty = Math.Min(dt.Qty, picked.Sendqty);
+                            picked.Sendqty -= dt.Sendqty;
+                        }
+                        isUp = online.UpdateBill(lines, tc.Ref_no, opType, tc.BillTable, tc == _listMerge[0] ? remark : tc.Remark, datIn) && isUp;
+                    }
+                }
+                else
+                {
+                    isUp = online.UpdateBill(tranDtList, _ref_no, opType, _billTable, remark, datIn);
+                }
                 // _flag is raised only for a successful post (opType 2), not for a plain save
                 // (opType 0).
                 if (isUp && opType == 2)
@@ -1254,6 +1275,7 @@ namespace Zenbenia.POS.Stock
             {
                 MessageDialog.Instance.ShowInfoDialog("系统提示", "获取明细数据失败");
             }
+            Calculate();
         }
 
         #endregion
@@ -1262,10 +1284,14 @@ namespace Zenbenia.POS.Stock
         /// <summary>
         /// Each date change re-clamps the picker to the day after dateTimeBeg through three months
         /// after it; if setting the range throws, the window falls back to today through three
-        /// months from today.
+        /// months from today. A read-only bill keeps the charge date it was opened with.
         /// </summary>
         private void daTimeEx_ValueChanged(object sender, EventArgs e)
         {
+            if (_BillState != tc_transfer.BillState.Incomplete)
+            {
+                return;
+            }
             try
             {
                 daTimeEx.MinDate = dateTimeBeg.AddDays(1);

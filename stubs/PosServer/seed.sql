@@ -148,7 +148,8 @@ INSERT INTO bill_lines VALUES ('DB1003', 2, 'C3003-01-L', 3, 3, 2);
 INSERT INTO bills VALUES ('DB1009', 'TBusTransfer', '调拨单', '正常调拨', date('now', '-30 day'), 'W01', 'S01', NULL, 2, date('now', '-29 day'), NULL, '王经理', '上月调拨');
 INSERT INTO bill_lines VALUES ('DB1009', 1, 'B2002-03-L', 1, 1, 0);
 
--- Stock out (出库) for user 001: audited (已审核) and posted (已记账); DC3003 and DC3004 are boxed
+-- Stock out (出库) for user 001: audited (已审核) and posted (已记账); DC3003 and DC3004 are boxed;
+-- DC3001 and DC3005 go to one store, so they can be picked together (合并出库)
 INSERT INTO bills VALUES ('DC3001', 'TBusTransfer', '调拨单', '退仓', date('now', '-1 day'), 'S01', 'W01', NULL, 1, NULL, NULL, '王经理', '季末退仓');
 INSERT INTO bill_lines VALUES ('DC3001', 1, 'A1001-01-M', 4, 0, 0);
 INSERT INTO bill_lines VALUES ('DC3001', 2, 'B2002-03-M', 3, 0, 0);
@@ -156,6 +157,9 @@ INSERT INTO bill_lines VALUES ('DC3001', 3, 'C3003-01-L', 2, 0, 0);
 INSERT INTO bills VALUES ('DC3002', 'TBusTransfer', '调拨单', '店间调拨', date('now', '-2 day'), 'S02', 'S01', NULL, 1, NULL, NULL, '王经理', '');
 INSERT INTO bill_lines VALUES ('DC3002', 1, 'A1001-02-M', 2, 0, 0);
 INSERT INTO bill_lines VALUES ('DC3002', 2, 'B2002-03-L', 1, 0, 0);
+INSERT INTO bills VALUES ('DC3005', 'TBusTransfer', '调拨单', '退仓', date('now', '-1 day'), 'S01', 'W01', NULL, 1, NULL, NULL, '王经理', '');
+INSERT INTO bill_lines VALUES ('DC3005', 1, 'A1001-02-M', 2, 0, 0);
+INSERT INTO bill_lines VALUES ('DC3005', 2, 'C3003-01-L', 1, 0, 0);
 INSERT INTO bills VALUES ('DC3003', 'TBusTransfer', '调拨单', '退仓', date('now', '-2 day'), 'S01', 'W02', NULL, 1, NULL, NULL, '王经理', '已装箱');
 INSERT INTO bill_lines VALUES ('DC3003', 1, 'A1001-01-L', 3, 3, 0);
 INSERT INTO bill_lines VALUES ('DC3003', 2, 'B2002-03-L', 2, 2, 0);

@@ -200,9 +200,9 @@ namespace Zenbenia.POS.Stock.SalesReturn
                                                 return v1.Ref_no.CompareTo(v2.Ref_no);
                                             return v1.Dest.CompareTo(v2.Dest);
                                         }
-                                        return v1.Orig.CompareTo(v2.Orig);
+                                        return v1.BillDate.CompareTo(v2.BillDate);
                                     }
-                                    return v1.Orig.CompareTo(v2.Orig);
+                                    return v1.BillType.CompareTo(v2.BillType);
                                 });
                                 //datagridview绑定
                                 bindingSourceEx.DataSource = _listBind;

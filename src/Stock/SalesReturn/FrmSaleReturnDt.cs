@@ -722,18 +722,17 @@ namespace Zenbenia.POS.Stock.SalesReturn
         private void dataGridEx1_EditedCell(int rowIndex, int colIndex)
         {
             // Column 1 is Qty and column 2 is Sendqty, following the table style order. An edit
-            // above Qty or below zero is reset to 0. The reset writes to CurrentCell's row, not
-            // rowIndex.
+            // above Qty or below zero is reset to 0 in the edited row, current or not.
             if (int.Parse(this.dataGridEx1[rowIndex, 2].ToString()) > int.Parse(this.dataGridEx1[rowIndex, 1].ToString()))
             {
                 MessageDialog.Instance.ShowInfoDialog("系统提示", "出库数量不能大于单据数量");
-                this.dataGridEx1[this.dataGridEx1.CurrentCell.RowNumber, 2] = 0;
+                this.dataGridEx1[rowIndex, 2] = 0;
             }
 
             if (int.Parse(this.dataGridEx1[rowIndex, 2].ToString()) < 0)
             {
                 MessageDialog.Instance.ShowInfoDialog("系统提示", "出库数量不能小于0");
-                this.dataGridEx1[this.dataGridEx1.CurrentCell.RowNumber, 2] = 0;
+                this.dataGridEx1[rowIndex, 2] = 0;
             }
             // The labels read from _list by grid row index, so the grid must stay bound to _list
             // in the same order.
@@ -906,8 +905,9 @@ namespace Zenbenia.POS.Stock.SalesReturn
 
             bool isUp = false;
 
-            // The local cached copy is deleted before the server call, so it is gone even if the
-            // upload then fails. The failure message still says the copy is kept on the scanner.
+            // The local cached copy is deleted before the server call; when the server can't be
+            // reached, UpdateSale keeps the bill on the scanner again with these lines, as the
+            // failure message says. A bill the server refuses is not kept.
             AsyncExecute.Show("上传销售退货单", "正在上传数据。。。", delegate(AsyncExecute exe)
             {
                 if (_isLocal)

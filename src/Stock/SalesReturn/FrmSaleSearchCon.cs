@@ -33,8 +33,7 @@ namespace Zenbenia.POS.Stock.SalesReturn
        
        #region 字段
         /// <summary>
-        /// Each list gets an "$ALL" entry at index 0 in GetOnlineShopID, except the supplier list,
-        /// which never gets one.
+        /// Each list gets an "$ALL" entry at index 0 in GetOnlineShopID.
         /// </summary>
         List<tc_store> storeListI = new List<tc_store>();//接收仓
         List<tc_store> storeListO = new List<tc_store>();//发货仓
@@ -127,7 +126,7 @@ namespace Zenbenia.POS.Stock.SalesReturn
 
         /// <summary>
         /// Fetches receiving warehouses (6), sending warehouses (5) and suppliers for the logged-in
-        /// user, then puts "$ALL" first in both warehouse lists.
+        /// user, then puts "$ALL" first in the three lists.
         /// </summary>
         void GetOnlineShopID()
         {
@@ -149,6 +148,11 @@ namespace Zenbenia.POS.Stock.SalesReturn
                 storeInfo.Storename = "所有仓库";
                 storeListI.Insert(0, storeInfo);
                 storeListO.Insert(0, storeInfo);
+
+                tc_store provideInfo = new tc_store();
+                provideInfo.StoreID = "$ALL";
+                provideInfo.Storename = "所有供应商";
+                storeListP.Insert(0, provideInfo);
               
             }
             catch (Exception)
