@@ -138,8 +138,10 @@ namespace Zenbenia.POS.Tests
                 d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
                 Open(screen);
                 string typed = null;
+                int closed = 0;
                 d.On<FrmStockInDtl>(f =>
                 {
+                    f.Closed += delegate { closed++; };
                     // 收货数 lies past the grid's right edge: a tap on the scroll bar brings it in.
                     DataGridEx grid = Grid(f, "dataGridEx1");
                     foreach (Control bar in grid.Controls)
@@ -158,8 +160,150 @@ namespace Zenbenia.POS.Tests
                 OpenBill(screen, "dgvOrder", "DB1001");
                 Assert.Contains("收货数量不能大于发货数量", d.All);
                 Assert.Equal("0,2,0", typed);
+                // Esc closes the detail once.
+                Assert.Equal(1, closed);
                 d.Check();
             }
+        }
+
+        [Fact]
+        public void StockInMergeTicksBillsOfOneSenderAndType()
+        {
+            SysParm.IsMerge = true;
+            try
+            {
+                using (TestServer s = new TestServer())
+                using (Driver d = new Driver())
+                using (FrmStockIn screen = new FrmStockIn())
+                {
+                    Connect(s);
+                    d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                    Open(screen);
+                    // Ticked and unticked: a bill of another type and sender may be ticked next.
+                    Merge(screen, "DB1001");
+                    Assert.Equal("DB1001", Ticked(screen));
+                    Merge(screen, "DB1001");
+                    Merge(screen, "CG2001");
+                    Assert.Equal("CG2001", Ticked(screen));
+
+                    // A new query starts a new merge.
+                    d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                    Dialogs.Press(screen, Keys.F3);
+                    Merge(screen, "DB1001");
+                    Assert.Equal("DB1001", Ticked(screen));
+
+                    // An empty list: a tap on the merge column does nothing.
+                    d.On<FrmSearchCondition>(f =>
+                    {
+                        Find<ComboBox>(f, "cmboxExSendStore").SelectedValue = "W02";
+                        Find<ComboBox>(f, "cbxStatus").SelectedIndex = 1;
+                        Dialogs.Press(f, Keys.Enter);
+                    });
+                    Dialogs.Press(screen, Keys.F3);
+                    Assert.Equal("", Ticked(screen));
+                    Exception thrown = null;
+                    System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
+                    Application.ThreadException += caught;
+                    Dialogs.Tap(Grid(screen, "dgvOrder"), new Rectangle(0, 0, 35, 60));
+                    Application.ThreadException -= caught;
+                    Assert.Null(thrown);
+                    Assert.Equal("", d.All);
+                    d.Check();
+                }
+            }
+            finally
+            {
+                SysParm.IsMerge = false;
+            }
+        }
+
+        private static void Merge(Form screen, string refNo)
+        {
+            Dialogs.Tap(Grid(screen, "dgvOrder"), Grid(screen, "dgvOrder").GetCellBounds(Row(screen, "dgvOrder", refNo), 0));
+        }
+
+        private static string Ticked(Form screen)
+        {
+            CurrencyManager rows = (CurrencyManager)Grid(screen, "dgvOrder").BindingContext[Grid(screen, "dgvOrder").DataSource];
+            List<string> refs = new List<string>();
+            foreach (tc_transfer bill in rows.List)
+                if (bill.Merge == "√")
+                    refs.Add(bill.Ref_no);
+            return string.Join(",", refs.ToArray());
+        }
+
+        [Fact]
+        public void StockInDetailLeftEmptyByTheServerTakesATap()
+        {
+            TestServer s = new TestServer();
+            using (Driver d = new Driver())
+            using (FrmStockIn screen = new FrmStockIn())
+            {
+                Connect(s);
+                d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
+                Open(screen);
+                // The server stops before the detail loads its lines: the grid stays empty.
+                s.Dispose();
+                int lines = -1;
+                d.On<FrmStockInDtl>(f =>
+                {
+                    lines = Lines(f).Count;
+                    Dialogs.Tap(Grid(f, "dataGridEx1"), new Rectangle(10, 10, 20, 20));
+                    Dialogs.Press(f, Keys.Escape);
+                });
+                Exception thrown = null;
+                System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
+                Application.ThreadException += caught;
+                OpenBill(screen, "dgvOrder", "DB1001");
+                Application.ThreadException -= caught;
+                Assert.Equal(0, lines);
+                Assert.Null(thrown);
+                d.Check();
+            }
+        }
+
+        [Fact]
+        public void StockInQueryConditionPicksStoresAndSupplier()
+        {
+            Login.UserID = "admin";
+            using (TestServer s = new TestServer())
+            using (Driver d = new Driver())
+            using (FrmQuryCondition first = new FrmQuryCondition())
+            using (FrmQuryCondition second = new FrmQuryCondition())
+            {
+                Connect(s);
+                // Only the sending store picked (row 1, 南京路店), then the OK button.
+                Pick(d, "txtExSendStore", 1);
+                d.On<FrmQuryCondition>(f => Dialogs.Tap(Find<Control>(f, "btnExOK")));
+                Assert.Equal(DialogResult.OK, first.ShowDialog());
+                Assert.Equal("S01|||", first.SendStore + "|" + first.ReciveStore + "|" + first.Provide + "|" + d.All);
+
+                // The supplier, then 淮海路店 from each of the two store lists: OK refuses.
+                Pick(d, "txtExProvide", 0);
+                Pick(d, "txtExSendStore", 2);
+                Pick(d, "txtExReciveStore", 1);
+                d.On<FrmQuryCondition>(f => Dialogs.Tap(Find<Control>(f, "btnExOK")));
+                d.On<FrmQuryCondition>(f => Dialogs.Press(f, Keys.Escape));
+                Assert.Equal(DialogResult.Cancel, second.ShowDialog());
+                Assert.Equal("S02|S02|P01|发货仓和接收仓不能相同", second.SendStore + "|" + second.ReciveStore + "|" + second.Provide + "|" + d.All);
+                d.Check();
+            }
+        }
+
+        /// <summary>Enter on the box opens its picker, which takes the row.</summary>
+        private static void Pick(Driver d, string box, int row)
+        {
+            d.On<FrmQuryCondition>(f =>
+            {
+                Find<TextBox>(f, box).Focus();
+                Dialogs.Press(f, Keys.Enter);
+            });
+            d.On<FrmShopQuery>(f =>
+            {
+                Grid(f, "dataGridEx1").CurrentRowIndex = row;
+                // Mono's grid keeps Enter for its cell box: the picker's Enter handler runs here.
+                typeof(FrmShopQuery).GetMethod("GetShop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null);
+            });
         }
 
         [Fact]

@@ -178,11 +178,10 @@ namespace Zenbenia.POS.Stock
 
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-            // The scanner is powered off only for editable receipts.
+            // The scanner powered on at load is powered off for every receipt.
             list.Clear();
-            if (!isFinished)
-                this.POS_ScanPowerOff();
-            base.OnClosed(e);
+            this.POS_ScanPowerOff();
+            base.OnClosing(e);
         }
 
 
@@ -542,7 +541,8 @@ namespace Zenbenia.POS.Stock
         private void dataGridEx1_CurrentCellChanged(object sender, EventArgs e)
         {
             // The current row index is used directly as a list index, so the grid row order must
-            // match the list order.
+            // match the list order. An empty grid has no line to show.
+            if (dataGridEx1.CurrentRowIndex < 0 || dataGridEx1.CurrentRowIndex >= list.Count) return;
             lblBarcade.Text = list[dataGridEx1.CurrentRowIndex].Sku;
             lblQty.Text = list[dataGridEx1.CurrentRowIndex].Qty.ToString() + "/" + list[dataGridEx1.CurrentRowIndex].Sendqty.ToString() + "/" + list[dataGridEx1.CurrentRowIndex].Receiveqty.ToString();
             lblName.Text = list[dataGridEx1.CurrentRowIndex].Pname;
@@ -552,8 +552,8 @@ namespace Zenbenia.POS.Stock
 
         private void dataGridEx1_GotFocus(object sender, EventArgs e)
         {
-            // Details are filled on focus only when no line is shown yet.
-            if (dataGridEx1.CurrentRowIndex != -1 && lblBarcade.Text.Length <= 0)
+            // Details are filled on focus only when no line is shown yet and the grid has lines.
+            if (dataGridEx1.CurrentRowIndex != -1 && dataGridEx1.CurrentRowIndex < list.Count && lblBarcade.Text.Length <= 0)
             {
                 lblBarcade.Text = list[dataGridEx1.CurrentRowIndex].Sku;
                 lblQty.Text = list[dataGridEx1.CurrentRowIndex].Qty.ToString() + "/" + list[dataGridEx1.CurrentRowIndex].Sendqty.ToString() + "/" + list[dataGridEx1.CurrentRowIndex].Receiveqty.ToString();

@@ -78,9 +78,9 @@ namespace Zenbenia.POS.Stock
 		{
 			get
 			{
-				// Tag stays null until a warehouse is picked, so reading this before a pick throws
-				// a NullReferenceException. The same holds for ReciveStore and Provide.
-				return txtExSendStore.Tag.ToString();
+				// Tag stays null until a warehouse is picked: an unpicked box reads as empty, which
+				// the server takes as any. The same holds for ReciveStore and Provide.
+				return Convert.ToString(txtExSendStore.Tag);
 			}
 		}
 		/// <summary>
@@ -90,7 +90,7 @@ namespace Zenbenia.POS.Stock
 		{
 			get
 			{
-				return txtExReciveStore.Tag.ToString();
+				return Convert.ToString(txtExReciveStore.Tag);
 			}
 		}
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Zenbenia.POS.Stock
 		{
 			get
 			{
-				return txtExProvide.Tag.ToString();
+				return Convert.ToString(txtExProvide.Tag);
 			}
 		}
 		#endregion /////////////////////////////////////////////////////
@@ -125,21 +125,21 @@ namespace Zenbenia.POS.Stock
 			switch(e.KeyValue)
 			{
 				case 13://回车
-					// Enter on a warehouse box opens the picker for it: type 2 fills the sending
-					// box and type 1 fills the receiving box. Enter on any other control tries to
-					// confirm.
+					// Enter on a warehouse or supplier box opens the picker for it: type 2 fills the
+					// sending box, type 1 the receiving box and type 0 the supplier box. Enter on
+					// any other control tries to confirm.
 					if(this.txtExSendStore.Focused)
 						GetShop(2);
 					else if(this.txtExReciveStore.Focused)
 						GetShop(1);
 					else if(this.txtExProvide.Focused)
-						GetOnlineProvide();
+						GetShop(0);
 					else
 					{
-						// This confirms unless both Tags are the same object reference and both
-						// texts match. When neither warehouse has been picked, both Tags are null
-						// and both texts are empty, so the dialog refuses.
-						if(this.txtExSendStore.Tag != this.txtExReciveStore.Tag ||
+						// This confirms unless both Tags are equal and both texts match. When
+						// neither warehouse has been picked, both Tags are null and both texts are
+						// empty, so the dialog refuses.
+						if(!Equals(this.txtExSendStore.Tag, this.txtExReciveStore.Tag) ||
 							this.txtExSendStore.Text !=this.txtExReciveStore.Text)
 						{
 							this.DialogResult=DialogResult.OK;
@@ -156,6 +156,11 @@ namespace Zenbenia.POS.Stock
 					Close();
 					break;
 			}
+		}
+		private void btnExOK_Click(object sender, System.EventArgs e)
+		{
+			// The button has the focus, so this runs the Enter key's warehouse check.
+			frmQuryCondition_KeyDown(sender, new KeyEventArgs(Keys.Enter));
 		}
 		#endregion ////////////////////////////////////////////////////////
         #endregion ///////////////////////////////////////////////////////
@@ -247,7 +252,7 @@ namespace Zenbenia.POS.Stock
 			// 
 			// btnExOK
 			// 
-			this.btnExOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnExOK.Click += new System.EventHandler(this.btnExOK_Click);
 			this.btnExOK.Location = new System.Drawing.Point(27, 154);
 			this.btnExOK.Name = "btnExOK";
 			this.btnExOK.Size = new System.Drawing.Size(72, 27);
@@ -375,19 +380,19 @@ namespace Zenbenia.POS.Stock
 			OnlineQuery Onlinebll = new OnlineQuery();
 			AsyncExecute.Show("店仓信息", "正在获取...", delegate(AsyncExecute exe) { storeList = Onlinebll.GetStoreAll(Login.UserID, shopType); }, null, false, true);
 			DataTable returnTable = new DataTable("ShopInfo");
-			returnTable.Columns.Add("name");
-			returnTable.Columns.Add("shopid");
+			returnTable.Columns.Add("store");
+			returnTable.Columns.Add("st_name");
 			DataRow dr = returnTable.NewRow();
-			dr["name"] = "所有仓库";
+			dr["st_name"] = "所有仓库";
 			// The first row is the "$ALL" sentinel for every warehouse, so callers must treat that
 			// ID specially rather than as a real store.
-			dr["shopid"] = "$ALL";
+			dr["store"] = "$ALL";
 			returnTable.Rows.Add(dr);
 			for (int i = 0; i < storeList.Count; i++)
 			{
 				dr = returnTable.NewRow();
-				dr["name"] = storeList[i].Storename;
-				dr["shopid"] = storeList[i].StoreID;
+				dr["st_name"] = storeList[i].Storename;
+				dr["store"] = storeList[i].StoreID;
 				returnTable.Rows.Add(dr);
 
 			}
@@ -400,14 +405,14 @@ namespace Zenbenia.POS.Stock
 			OnlineQuery Onlinebll = new OnlineQuery();
 			AsyncExecute.Show("供应商信息", "正在获取...", delegate(AsyncExecute exe) { storeList = Onlinebll.GetProvideByUser(Login.UserID); }, null, false, true);
 			DataTable returnTable = new DataTable("ShopInfo");
-			returnTable.Columns.Add("name");
-			returnTable.Columns.Add("shopid");
+			returnTable.Columns.Add("store");
+			returnTable.Columns.Add("st_name");
 		
 			for (int i = 0; i < storeList.Count; i++)
 			{
 				DataRow dr = returnTable.NewRow();
-				dr["name"] = storeList[i].Storename;
-				dr["shopid"] = storeList[i].StoreID;
+				dr["st_name"] = storeList[i].Storename;
+				dr["store"] = storeList[i].StoreID;
 				returnTable.Rows.Add(dr);
 			}
 			return returnTable;
@@ -415,8 +420,9 @@ namespace Zenbenia.POS.Stock
 
 		private void GetShop(int shopType)
 		{
-			FrmShopQuery frm = new FrmShopQuery(GetOnlineShopID(shopType));
-			if (frm.ShowDialog() == DialogResult.OK)
+			FrmShopQuery frm = new FrmShopQuery(shopType == 0 ? GetOnlineProvide() : GetOnlineShopID(shopType));
+			frm.ShowDialog();
+			if (frm.IsTrue)
 			{
 				if (shopType == 2)
 				{

@@ -75,7 +75,7 @@ namespace Zenbenia.POS.Stock
             // 
             this.dataGridTextBoxColumn10.HeaderText = "合并";
             this.dataGridTextBoxColumn10.MappingName = "Merge";
-            this.dataGridTextBoxColumn10.Width = 0;
+            this.dataGridTextBoxColumn10.Width = 35;
             // 
             // dataGridTextBoxColumn6
             // 

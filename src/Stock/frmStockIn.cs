@@ -142,6 +142,7 @@ namespace Zenbenia.POS.Stock
                 // zero width and clicks on it are ignored.
                 if (!Zenbenia.Entity.SysParm.IsMerge) return;
                 int rowindex = this.dgvOrder.CurrentRowIndex;
+                if (rowindex < 0 || rowindex >= this.listBind.Count) return;
                 // A non-empty Merge value means the row is already ticked, so this click unticks
                 // it. The lookup and removal below use its transfer number.
                 if (this.listBind[rowindex].Merge != "")//未选中
@@ -155,11 +156,12 @@ namespace Zenbenia.POS.Stock
                     {
                         _renolist.RemoveAt(nIndex);
 
-                        // Once the last ticked row is removed, the sender lock is released and a
-                        // row from any sender may be ticked next. _BillType is not cleared here.
+                        // Once the last ticked row is removed, the sender and bill type locks are
+                        // released and a row from any sender and of any type may be ticked next.
                         if (_renolist.Count == 0)//可以选店仓。
                         {
                             _Oing = string.Empty;
+                            _BillType = string.Empty;
                         }
                     }
                 }
@@ -226,9 +228,10 @@ namespace Zenbenia.POS.Stock
                 string sendStore = frm.SendStore;
                 string reciveStore = frm.ReciveStore;
                 string provide = frm.Provide;
-                // The selected bill type is reset for each new query. _Oing and _renolist are not
-                // reset, so a sender chosen earlier still limits what can be merged afterwards.
+                // The ticked bills, their sender and bill type are reset for each new query.
                 _BillType = string.Empty;
+                _Oing = string.Empty;
+                _renolist.Clear();
                 try
                 {
                     AsyncExecute.Show(
@@ -286,9 +289,10 @@ namespace Zenbenia.POS.Stock
                     frmStockInDtl = null;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                LogManage.Instance.WriterLogs("frmStockIn.dgvOrder_DoubleClick", ex);
+                MessageDialog.Instance.ShowErrorsDialog("系统提示", ex.Message);
             }
         }
     }

@@ -30,6 +30,7 @@ INSERT INTO user_store VALUES ('admin', 'S01', 2);
 INSERT INTO user_store VALUES ('admin', 'S02', 2);
 INSERT INTO user_store VALUES ('admin', 'W01', 1);
 INSERT INTO user_store VALUES ('admin', 'W02', 1);
+INSERT INTO user_store VALUES ('admin', 'S02', 1);
 INSERT INTO user_store VALUES ('admin', 'S01', 6);
 INSERT INTO user_store VALUES ('admin', 'S02', 5);
 CREATE TABLE suppliers (supplier_id TEXT PRIMARY KEY, supplier_name TEXT);
