@@ -180,16 +180,16 @@ namespace Zenbenia.POS.Tests
                     d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
                     Open(screen);
                     // Ticked and unticked: a bill of another type and sender may be ticked next.
-                    Merge(screen, "DB1001");
+                    Merge(screen, "dgvOrder", "DB1001");
                     Assert.Equal("DB1001", Ticked(screen));
-                    Merge(screen, "DB1001");
-                    Merge(screen, "CG2001");
+                    Merge(screen, "dgvOrder", "DB1001");
+                    Merge(screen, "dgvOrder", "CG2001");
                     Assert.Equal("CG2001", Ticked(screen));
 
                     // A new query starts a new merge.
                     d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
                     Dialogs.Press(screen, Keys.F3);
-                    Merge(screen, "DB1001");
+                    Merge(screen, "dgvOrder", "DB1001");
                     Assert.Equal("DB1001", Ticked(screen));
 
                     // An empty list: a tap on the merge column does nothing.
@@ -215,11 +215,6 @@ namespace Zenbenia.POS.Tests
             {
                 SysParm.IsMerge = false;
             }
-        }
-
-        private static void Merge(Form screen, string refNo)
-        {
-            Dialogs.Tap(Grid(screen, "dgvOrder"), Grid(screen, "dgvOrder").GetCellBounds(Row(screen, "dgvOrder", refNo), 0));
         }
 
         private static string Ticked(Form screen)
@@ -382,11 +377,11 @@ namespace Zenbenia.POS.Tests
                     // DC3003 is picked, and a new query starts afresh: DC3001 and DC3005 (both to W01).
                     d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
                     Dialogs.Press(screen, Keys.F3);
-                    Merge(screen, "DC3003");
+                    Merge(screen, "dgOut", "DC3003");
                     d.On<FrmSearchCondition>(f => Dialogs.Press(f, Keys.Enter));
                     Dialogs.Press(screen, Keys.F3);
-                    Merge(screen, "DC3001");
-                    Merge(screen, "DC3005");
+                    Merge(screen, "dgOut", "DC3001");
+                    Merge(screen, "dgOut", "DC3005");
                     int count = 0;
                     DateTime date = DateTime.MinValue;
                     d.On<FrmTransferOutDt2>(f =>
@@ -606,9 +601,9 @@ namespace Zenbenia.POS.Tests
         }
 
         /// <summary>Taps the bill's merge cell.</summary>
-        private static void Merge(Form screen, string refNo)
+        private static void Merge(Form screen, string grid, string refNo)
         {
-            Dialogs.Tap(Grid(screen, "dgOut"), Grid(screen, "dgOut").GetCellBounds(Row(screen, "dgOut", refNo), 0));
+            Dialogs.Tap(Grid(screen, grid), Grid(screen, grid).GetCellBounds(Row(screen, grid, refNo), 0));
         }
 
         private static int Row(Form screen, string grid, string refNo)
