@@ -201,12 +201,7 @@ namespace Zenbenia.POS.Tests
                     });
                     Dialogs.Press(screen, Keys.F3);
                     Assert.Equal("", Ticked(screen));
-                    Exception thrown = null;
-                    System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
-                    Application.ThreadException += caught;
-                    Dialogs.Tap(Grid(screen, "dgvOrder"), new Rectangle(0, 0, 35, 60));
-                    Application.ThreadException -= caught;
-                    Assert.Null(thrown);
+                    Assert.Null(Thrown(() => Dialogs.Tap(Grid(screen, "dgvOrder"), new Rectangle(0, 0, 35, 60))));
                     Assert.Equal("", d.All);
                     d.Check();
                 }
@@ -215,6 +210,17 @@ namespace Zenbenia.POS.Tests
             {
                 SysParm.IsMerge = false;
             }
+        }
+
+        /// <summary>The exception that an event handler raised during step, or null.</summary>
+        private static Exception Thrown(Action step)
+        {
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
+            Application.ThreadException += caught;
+            step();
+            Application.ThreadException -= caught;
+            return thrown;
         }
 
         private static string Ticked(Form screen)
@@ -246,13 +252,8 @@ namespace Zenbenia.POS.Tests
                     Dialogs.Tap(Grid(f, "dataGridEx1"), new Rectangle(10, 10, 20, 20));
                     Dialogs.Press(f, Keys.Escape);
                 });
-                Exception thrown = null;
-                System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
-                Application.ThreadException += caught;
-                OpenBill(screen, "dgvOrder", "DB1001");
-                Application.ThreadException -= caught;
+                Assert.Null(Thrown(() => OpenBill(screen, "dgvOrder", "DB1001")));
                 Assert.Equal(0, lines);
-                Assert.Null(thrown);
                 d.Check();
             }
         }
