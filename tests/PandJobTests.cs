@@ -250,28 +250,16 @@ namespace Zenbenia.POS.Tests
                     Key(f, Keys.Enter);
                 });
                 // A09 goes up, Z01 is refused: a failure, and the form stays for another try.
-                sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[0].Nodes[0].Checked, f =>
-                {
-                    TreeView tree = Find<TreeView>(f, "tvPand");
-                    tree.SelectedNode = tree.Nodes[2].Nodes[0];
-                    Key(f, Keys.Enter);
-                });
+                sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[0].Nodes[0].Checked, f => TickShelf(f, 2));
                 sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[2].Nodes[0].Checked, f => Key(f, Keys.F4));
                 sc.Box("是否上传货架盘点单", DialogResult.Yes);
                 sc.Box("上传失败", DialogResult.OK);
                 sc.On<frmPandUpLoadCondition>(f =>
                 {
-                    TreeView tree = Find<TreeView>(f, "tvPand");
-                    tree.SelectedNode = tree.Nodes[2].Nodes[0];
-                    Key(f, Keys.Enter);
+                    TickShelf(f, 2);
                     new PandBLL().DeletePand("PD9999", "Z01");
                 });
-                sc.On<frmPandUpLoadCondition>(f => !Find<TreeView>(f, "tvPand").Nodes[2].Nodes[0].Checked, f =>
-                {
-                    TreeView tree = Find<TreeView>(f, "tvPand");
-                    tree.SelectedNode = tree.Nodes[1].Nodes[0];
-                    Key(f, Keys.Enter);
-                });
+                sc.On<frmPandUpLoadCondition>(f => !Find<TreeView>(f, "tvPand").Nodes[2].Nodes[0].Checked, f => TickShelf(f, 1));
                 sc.On<frmPandUpLoadCondition>(f => Find<TreeView>(f, "tvPand").Nodes[1].Nodes[0].Checked, f => Key(f, Keys.F4));
                 sc.Box("是否上传货架盘点单", DialogResult.Yes);
                 sc.Box("上传成功", DialogResult.OK);
@@ -434,6 +422,14 @@ namespace Zenbenia.POS.Tests
             // Letters come as the keyboard gives them without shift: lower case.
             foreach (char c in text.ToUpperInvariant())
                 Key(form, (Keys)c);
+        }
+
+        /// <summary>Enter on the first shelf of the order's node: ticks or unticks it.</summary>
+        private static void TickShelf(Form f, int order)
+        {
+            TreeView tree = Find<TreeView>(f, "tvPand");
+            tree.SelectedNode = tree.Nodes[order].Nodes[0];
+            Key(f, Keys.Enter);
         }
 
         /// <summary>Queues a key press to the focused control of form, as the keyboard does.</summary>
